@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TestDebugMessage : MonoBehaviour 
+{
+	public UILabel	cp_labelMessage;
+}
