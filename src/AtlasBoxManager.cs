@@ -485,7 +485,7 @@ public class AtlasBoxManager : MonoBehaviour
 		string _startIndex	= string.Empty;
 		string _skinnedName = string.Empty;
 		
-		if ((int)_skinKindOf==(int)GlobalConfig.SkinKindOf.None_Skin)
+		if ((int)_skinKindOf==(int)GlobalConfig.SkinKindOf.Skin1)
 			_skinnedName = "1";
 		else if (_skinKindOf==GlobalConfig.SkinKindOf.Skin2)
 			_skinnedName = "2";

@@ -135,7 +135,8 @@ public class BottomInterfaceLayer : MonoBehaviour {
 	//성과버튼
 	public void PushedAchivement() {
 		cp_lobbySceneManager.cp_soundManager.effectBaseMenuButton();
-		// Opens the achievement window over the current layer without changing layers.
+		// The achievement window lives in the desk layer, so the desk is opened first.
+		cp_lobbySceneManager.ChangeToDeskLayer();
 		cp_lobbySceneManager.cp_deskLayer.cp_windowAchivement.Show();
 	}
 	//팀에디트 버튼

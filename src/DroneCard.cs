@@ -74,8 +74,8 @@ public class DroneCard : UnityEngine.MonoBehaviour
 		cp_atlasBoxManager.SetDroneProfileImage (kindOfDrone, droneData.droneLevel, cp_profileSprite);	//드론 스프라이트 설정
 		
 		//가격설정 및 속성설정
-		if ((int)_droneData.kindOfDrone >= (int)GlobalConfig.DroneKindOf.electronic_attacker &&
-				(int)_droneData.kindOfDrone <= (int)GlobalConfig.DroneKindOf.electronic_affect	) {
+		if ((int)_droneData.kindOfDrone >= (int)GlobalConfig.DroneKindOf.Graviton1_MaskedInmates &&
+				(int)_droneData.kindOfDrone <= (int)GlobalConfig.DroneKindOf.Graviton10_Leader_Basher	) {
 			price = GlobalConfig.STORE_BATTERY_VALUE;
 			MS_purchaseType = GlobalConfig.DronePurchaseType.battery;
 			gameObject.transform.FindChild("BatteryIcon").gameObject.SetActive(true);

@@ -53,6 +53,23 @@ public class EnymyCharacterManager : MonoBehaviour {
         // check pvp mode.
         if (MyShared.shared().gameMode == GlobalConfig.GameMode.PvpMode)
         {
+            // 대전 상대의 리더 드론으로 적을 만든다.
+            HttpsReturnValue_LoadPVPUserInfos pvpUserInfo = MyShared.shared().pvpUserInfo;
+            enymyDroneInfoSchema = new EnymyDroneInfo();
+            enymyDroneInfoSchema.kindOfDrone = pvpUserInfo.leaderDrone_drn_id;
+            enymyDroneInfoSchema.char_level = pvpUserInfo.leaderDrone_gradeLevel;
+            enymyDroneInfoSchema.life = pvpUserInfo.leaderDrone_AP;
+            enymyDroneInfoSchema.dmg = pvpUserInfo.leaderDrone_ATK;
+            enymyDroneInfoSchema.def = pvpUserInfo.leaderDrone_DEF;
+            enymyDroneInfoSchema.wp_id = pvpUserInfo.leaderDrone_wp_id;
+            enymyDroneInfoSchema.displayname = SchemaFileManager.GetDroneInfoData(pvpUserInfo.leaderDrone_drn_id, pvpUserInfo.leaderDrone_gradeLevel, 0).displayName;
+
+            droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(enymyDroneInfoSchema.kindOfDrone);
+            cp_enymyDrone.SetDroneCharacter(enymyDroneInfoSchema.kindOfDrone,
+                                            enymyDroneInfoSchema.char_level,
+                                            CharacterDrone.CharacterType.LeaderDrone,
+                                            CharacterDrone.KindOfTeam.EnymyDrone);
+            _gameManager.SetMyCharacterDisplay(true);
         }
         else
         {

@@ -478,7 +478,7 @@ public class FileDataManager : MonoBehaviour
     {
         bool retFlag = false;
 
-        if (droneData.rank == GlobalConfig.DroneRankKindOf.Normal)
+        if (droneData.rank == GlobalConfig.DroneRankKindOf.Base)
         {
             if (droneData.droneLevel >= 3)
             {
@@ -1207,7 +1207,7 @@ public class FileDataManager : MonoBehaviour
         {
             ES2.Save(true, KEY_IS_GOT_ATOMIC_BANG);
         }
-        else if(_kindOf == GlobalConfig.SpecialWeaponKindOf.BonkHammer)
+        else if(_kindOf == GlobalConfig.SpecialWeaponKindOf.BonkHemmaer)
         {
             ES2.Save(true, KEY_IS_GOT_BONK_HAMMER);
         }
@@ -1238,7 +1238,7 @@ public class FileDataManager : MonoBehaviour
             }
             retFlag = ES2.Load<bool>(KEY_IS_GOT_ATOMIC_BANG);
         }
-        else if (_kindOf == GlobalConfig.SpecialWeaponKindOf.BonkHammer)
+        else if (_kindOf == GlobalConfig.SpecialWeaponKindOf.BonkHemmaer)
         {
             if (false == ES2.Exists(KEY_IS_GOT_BONK_HAMMER))
             {

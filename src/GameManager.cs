@@ -687,7 +687,7 @@ public class GameManager : MonoBehaviour
         //Activated Batteryman
         foreach (Tile tile in _arrayOfExceptSubBranchTiles)
         {
-            if (tile.typeOfTile == Tile.KindOfTile.Normal && tile.isOpenGateBottom == true)
+            if (tile.typeOfTile == Tile.TypeOfTile.SupplyTile && tile.isOpenGateBottom == true)
             {
                 cp_batterymanLayer.ActivateBatteryMan((int)tile.matrixPos.x, turnCount);
             }
@@ -912,7 +912,7 @@ public class GameManager : MonoBehaviour
             //공격형 드론이 등장하는 코딩 
             yield return new WaitForSeconds(.1f);
             BBDebug.Log("내가 제안하는 패턴 : " + cp_myDroneTilesLayer.GetAttackSetType());
-            if (cp_myDroneTilesLayer.GetAttackSetType() != DroneTile.AttackSetType.AtkTeamOnly)
+            if (cp_myDroneTilesLayer.GetAttackSetType() != MyDroneTilesLayer.TeamAttackSetType.LeaderDroneSoloAttack)
             {
                 cp_myCharacterManager.AppearActivatedSoldierDrones();
             }
@@ -1333,28 +1333,28 @@ public class GameManager : MonoBehaviour
 
             switch (enemy_dmg_type)
             {
-                case (int)GlobalConfig.DamageKindOf.Bonk:
+                case (int)GlobalConfig.SpecialWeaponType.BONK:
                     Bonk(false, 1f);
                     break;
-                case (int)GlobalConfig.DamageKindOf.Noctil:
+                case (int)GlobalConfig.SpecialWeaponType.NOCTL:
                     NOCTL(false);
                     break;
-                case (int)GlobalConfig.DamageKindOf.AtkUp:
+                case (int)GlobalConfig.SpecialWeaponType.ATKUP:
                     AtkUpEnemy(enemy_dmg_value);
                     break;
-                case (int)GlobalConfig.DamageKindOf.RCV2:
+                case (int)GlobalConfig.SpecialWeaponType.RCV2:
                     RCV2(enemy_dmg_value);
                     break;
-                case (int)GlobalConfig.DamageKindOf.DefZero:
+                case (int)GlobalConfig.SpecialWeaponType.ENMDEFZERO:
                     UserDefZero();
                     break;
-                case (int)GlobalConfig.DamageKindOf.AtkDown:
+                case (int)GlobalConfig.SpecialWeaponType.ENMATKDN:
                     AtkDown(3);
                     break;
-                case (int)GlobalConfig.DamageKindOf.Acho:
+                case (int)GlobalConfig.SpecialWeaponType.ACHO:
                     ACHO(false, 1.5f);
                     break;
-                case (int)GlobalConfig.DamageKindOf.DoubleAttack:
+                case (int)GlobalConfig.SpecialWeaponType.ADDDMG:
                     DoubleAttackEnemy();
                     break;
                 case (int)GlobalConfig.YEHWATypeForSpecial.MessedIntruduction:

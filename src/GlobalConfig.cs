@@ -431,7 +431,16 @@ public class GlobalConfig : MonoBehaviour {
 		ACHO,
 		NEEDL,
 		ATOM,
-		NOCTL
+		NOCTL,
+		ATKUPPV,
+		ATKDNPV,
+		INOP
+	}
+	
+	public enum YEHWATypeForSpecial
+	{
+		MessedImmortalBody = 100,
+		MessedIntruduction
 	}
 	
 	

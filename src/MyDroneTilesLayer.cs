@@ -277,7 +277,7 @@ public class MyDroneTilesLayer : MonoBehaviour {
         {
             foreach (DroneTile tile in notEmptyTiles)
             {
-                if (tile.teamPos != DroneTile.AttackTeamPos.Team1_Leader)
+                if (tile.teamPos != DroneTile.AttackTeamPos.LeaderDronePos)
                 {
                     resultTiles.Add(tile);
                     return resultTiles; 
@@ -290,7 +290,7 @@ public class MyDroneTilesLayer : MonoBehaviour {
         while (resultTiles.Count != 2)
         {
             DroneTile tempTile = notEmptyTiles[UnityEngine.Random.Range(1, notEmptyTiles.Count)];
-            if (tempTile.teamPos != DroneTile.AttackTeamPos.Team1_Leader)
+            if (tempTile.teamPos != DroneTile.AttackTeamPos.LeaderDronePos)
             {
                 if (!resultTiles.Contains(tempTile))
                 {

@@ -56,7 +56,7 @@ public class OilChargePopupForGameScene : MonoBehaviour
 		{		
 			FileDataManager.SetBatteryCount( batteryCount - 1);
 			
-			cp_popupManager.cp_gameManager.AddOilReturnFullCheck(5);
+			cp_popupManager.cp_gameManager.AddOilReturnFullCheck(5, false);
 
 			BBUtilManager.ShowToastMessage( TextLocalManager.GetText("ExchangeBatteryToOil5") );
 

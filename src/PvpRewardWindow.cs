@@ -212,9 +212,9 @@ public class PvpRewardWindow : MonoBehaviour
 
 		// 인게임 씬에서 씬이동을 이것으로 하면 된다. (쓰레드용 씬이동)
 		TransitionSceneShared.shared().NextSceneGo(
-			currentSceneKindOf: GlobalConfig.SceneKindOf.GameScene,
-			nextSceneKindOf: GlobalConfig.SceneKindOf.LobbyScene,
-			sceneTraceKindOf: TransitionSceneShared.SceneTraceKindOf.FromGameSceneToLobby_PVP 
+			_currentScene: GlobalConfig.SceneKindOf.GameScene,
+			_nextScene: GlobalConfig.SceneKindOf.LobbyScene,
+			_kindOfSceneTrace: TransitionSceneShared.SceneTraceKindOf.FromGameSceneToLobby_PVP 
 		);
 	}
 }

@@ -279,8 +279,8 @@ public class SelectBoostWndForBossMission : MonoBehaviour {
 		cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.ApplyApAndDefByBoostEffects();
 		
 		
-		cp_windowManagerForGameScene.cp_gameManager.cp_gameUiLayer.SetMyAP(cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.currentAP, cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.maxAP);
-		cp_windowManagerForGameScene.cp_gameManager.cp_gameUiLayer.SetMyDEF(cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.currentDEF, cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.maxDEF);
+		cp_windowManagerForGameScene.cp_gameManager.cp_gameUiLayer.SetMyAP(cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.currentAP, cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.maxAP, false, 0);
+		cp_windowManagerForGameScene.cp_gameManager.cp_gameUiLayer.SetMyDEF(cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.currentDEF, cp_windowManagerForGameScene.cp_gameManager.cp_myCharacterManager.maxDEF, false, 0);
 		
 		// Hide only starts the slide-out; GameStart runs right away without waiting for it to
 		// finish.

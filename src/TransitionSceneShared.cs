@@ -127,7 +127,7 @@ public class TransitionSceneShared : MonoBehaviour {
 		}
 		
 		
-		if(previousSceneKindOf == GlobalConfig.SceneKindOf.Logo && nextSceneKindOf == GlobalConfig.SceneKindOf.TitleScene){
+		if(previousSceneKindOf == GlobalConfig.SceneKindOf.LogoScene && nextSceneKindOf == GlobalConfig.SceneKindOf.TitleScene){
 			StartCoroutine("FromLogoToTitle");
 		}
 		
@@ -174,7 +174,7 @@ public class TransitionSceneShared : MonoBehaviour {
 		
 		
 		//인트로->스토리
-		if(previousSceneKindOf == GlobalConfig.SceneKindOf.Logo && nextSceneKindOf == GlobalConfig.SceneKindOf.StoryScene){
+		if(previousSceneKindOf == GlobalConfig.SceneKindOf.LogoScene && nextSceneKindOf == GlobalConfig.SceneKindOf.StoryScene){
 			StartCoroutine("FromLogoToStory");
 		}
 		

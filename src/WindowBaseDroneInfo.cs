@@ -39,7 +39,7 @@ public class WindowBaseDroneInfo : MonoBehaviour {
 	/// Overwritten from the data on every init, so the initializer only holds until
 	/// InitBaseDroneWindow first runs.
 	/// </summary>
-	public GlobalConfig.DroneKindOf kindOfDrone = GlobalConfig.DroneKindOf.Photon1_Magic_S;
+	public GlobalConfig.DroneKindOf kindOfDrone = GlobalConfig.DroneKindOf.Photon1_Lumicact;
 	/// <summary>
 	/// Set by InitBaseDroneWindow and read by the upgrade handler and coroutine, which assume it is
 	/// already set.

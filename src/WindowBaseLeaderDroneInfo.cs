@@ -37,7 +37,7 @@ public class WindowBaseLeaderDroneInfo : MonoBehaviour {
 	public UISprite cp_weaponIcon;
 	public tk2dSpriteAnimator	cp_upgradeEffect;
 
-	public GlobalConfig.DroneKindOf kindOfDrone = GlobalConfig.DroneKindOf.Photon1_Magic_S;
+	public GlobalConfig.DroneKindOf kindOfDrone = GlobalConfig.DroneKindOf.Photon1_Lumicact;
 	/// <summary>
 	/// Set on every init; its selectedSkinKindOf decides which full-shot image loads, so a skin
 	/// change appears here only after the next init.

@@ -136,7 +136,7 @@ public class WindowDroneTeamSelect : MonoBehaviour
 			DroneInfoData droneInfoData = haveDroneInfoList[ i ];
 
 			// 공격팀 편집일때의 이벤트 처리
-			if( teamEditDroneCard.kindOfTeam == TeamEditDroneCard.EnumKindOfTeam.AttackTeam && 
+			if( teamEditDroneCard.kindOfTeam == TeamEditDroneCard.TeamKindOf.AttackTeam && 
 			   (droneInfoData.uuid == playerUserInfoData.uuidOfAtckTeamDrone1 || droneInfoData.uuid == playerUserInfoData.uuidOfAtckTeamDrone2 || 
 			    droneInfoData.uuid == playerUserInfoData.uuidOfAtckTeamDrone3 || droneInfoData.uuid == playerUserInfoData.uuidOfAtckTeamDrone4 || 
 			    droneInfoData.uuid == playerUserInfoData.uuidOfAtckTeamDrone5) )
@@ -180,7 +180,7 @@ public class WindowDroneTeamSelect : MonoBehaviour
 			// 클릭되어진 카드
 			TeamDroneCard clickedCard = cp_centerOfChild.centeredObject.GetComponent<TeamDroneCard>();
 			
-			if( teamEditDroneCard.kindOfTeam == TeamEditDroneCard.EnumKindOfTeam.AttackTeam )
+			if( teamEditDroneCard.kindOfTeam == TeamEditDroneCard.TeamKindOf.AttackTeam )
 			{
 				// indexOfCard_Srart1 runs from 1 to 5. Any other value saves nothing, though the
 				// event below is still raised.
