@@ -143,7 +143,7 @@ public class BatteryExchangePopup : MonoBehaviour {
 		//골드를 올려준다
 		//팝업창을 닫는다
 		cp_popupLayer.cp_lobbySceneManager.cp_topInterfaceLayer.SpendBattery(amountOfExchangeBattery, false);
-		cp_popupLayer.cp_lobbySceneManager.cp_topInterfaceLayer.AddGolds(amountOfExchangeBattery*1400);
+		cp_popupLayer.cp_lobbySceneManager.cp_topInterfaceLayer.AddGolds(amountOfExchangeGold);
 		
 		BBUtilManager.ShowToastMessage(TextLocalManager.GetText("ExchangeSuccess"));
 		

@@ -63,6 +63,7 @@ public class EnymyCharacterManager : MonoBehaviour {
             enymyDroneInfoSchema.def = pvpUserInfo.leaderDrone_DEF;
             enymyDroneInfoSchema.wp_id = pvpUserInfo.leaderDrone_wp_id;
             enymyDroneInfoSchema.displayname = SchemaFileManager.GetDroneInfoData(pvpUserInfo.leaderDrone_drn_id, pvpUserInfo.leaderDrone_gradeLevel, 0).displayName;
+            enymyDroneInfoSchema.time = 9;     // 대전 상대도 일반 드론처럼 9초 제한
 
             droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(enymyDroneInfoSchema.kindOfDrone);
             cp_enymyDrone.SetDroneCharacter(enymyDroneInfoSchema.kindOfDrone,

@@ -31,6 +31,7 @@ public class PushAlarmManager : MonoBehaviour
 	public void RegistPushAlarm()
 	{
 		PushService.Register(delegate(string _token) {
+			FileDataManager.SetPushAlarmToken(_token);
 			if(WhenSuccessPushAlarmRegist != null) WhenSuccessPushAlarmRegist(_token);
 		}, delegate() {
 			if(WhenFailPushAlarmRegist != null) WhenFailPushAlarmRegist();
@@ -40,6 +41,7 @@ public class PushAlarmManager : MonoBehaviour
 	public void UnRegistPushAlarm()
 	{
 		PushService.Unregister();
+		FileDataManager.SetPushAlarmToken(string.Empty);
 	}
 	
 	// 푸시 메세지: {"message":..,"request_facebook_id":..,"req_mission_id":..} JSON, JSON이 아니면 글 전체가 message

@@ -45,6 +45,7 @@ public class StoreLayer : MonoBehaviour
 			if (droneData.rank == GlobalConfig.DroneRankKindOf.Leader)
 			{
 				GameObject obj = Instantiate(prefab_leaderDroneCard) as GameObject;
+				obj.name = droneData.kindOfDrone.ToString();
 				obj.transform.parent = centerOfChildForLeaderDroneCards.transform;
 				obj.transform.localPosition = new Vector3(arrayOfLeaderDroneCards.Count * 120, 0, -1);
 				LeaderDroneCard leaderCard = obj.GetComponent<LeaderDroneCard>();
@@ -55,6 +56,7 @@ public class StoreLayer : MonoBehaviour
 			else
 			{
 				GameObject obj = Instantiate(prefab_droneCard) as GameObject;
+				obj.name = droneData.kindOfDrone.ToString();
 				obj.transform.parent = centerOfChildForDroneCards.transform;
 				obj.transform.localPosition = new Vector3((arrayOfDroneCards.Count % 4) * 150, -(arrayOfDroneCards.Count / 4) * 180, -1);
 				DroneCard card = obj.GetComponent<DroneCard>();

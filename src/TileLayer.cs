@@ -934,6 +934,7 @@ public class TileLayer : MonoBehaviour
 		else if(_tile.kindOf == Tile.KindOfTile.Gate2_Bend_LT) {	nextKindOfTile = Tile.KindOfTile.Gate2_Bend_RT; }
 		else if(_tile.kindOf == Tile.KindOfTile.Gate2_Bend_RT) { nextKindOfTile = Tile.KindOfTile.Gate2_Bend_BR; }
 		else if(_tile.kindOf == Tile.KindOfTile.Gate2_BT) { nextKindOfTile = Tile.KindOfTile.Gate2_LR; }
+		else if(_tile.kindOf == Tile.KindOfTile.Gate2_LR) { nextKindOfTile = Tile.KindOfTile.Gate2_BT; }
 		else if(_tile.kindOf == Tile.KindOfTile.NonGate) { nextKindOfTile = Tile.KindOfTile.Gate2_BT; }
 		else if(_tile.kindOf == Tile.KindOfTile.Gate3_BRT) { nextKindOfTile = Tile.KindOfTile.Gate3_LBR; }
 		else if(_tile.kindOf == Tile.KindOfTile.Gate3_LBR) { nextKindOfTile = Tile.KindOfTile.Gate3_LBT; }

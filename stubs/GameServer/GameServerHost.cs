@@ -97,6 +97,9 @@ public class GameServerHost
 			accounts.Add(created);
 			return new JsonObject { ["usr_key"] = created.Key, ["usr_token"] = created.Token };
 		}
+		// A key the game made itself (TitleScene's local account) becomes an account the first time it calls.
+		if (!string.IsNullOrEmpty(f["usr_key"]) && !accounts.Exists(a => a.Key == f["usr_key"]))
+			accounts.Add(new Account { Id = ++lastId, Key = f["usr_key"], Token = f["usr_token"] });
 		Account me = accounts.Find(a => a.Key == f["usr_key"] && a.Token == f["usr_token"]) ?? throw new UnauthorizedAccessException("unknown usr_key/usr_token");
 		string fbId = f["fb_id"];
 		JsonObject ok = new JsonObject();

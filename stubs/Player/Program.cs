@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public static class Player
 {
@@ -17,7 +16,9 @@ public static class Player
 			if (args[i] == "--scene") scene = args[++i];
 			else if (args[i] == "--data") data = args[++i];
 			else if (args[i] == "--server") server = args[++i];
+			else if (args[i] == "--push") PushService.FailRegistration = args[++i] == "fail";
 		}
+		if (Array.IndexOf(args, "--debug") >= 0) DF.IsDebugMode = DF.IS_TEST_LAYER_USE = true;
 		Start(data, scene);
 		if (server != null) Find("HttpsManager").GetComponent<HttpsManager>().serverAddress = server;
 		Run(Console.In);
@@ -26,8 +27,6 @@ public static class Player
 	// Empties the world (its objects get OnDisable/OnDestroy, so static event handlers go), keeps the save data in dataDir and loads the first scene.
 	public static void Start(string dataDir, string scene = "LogoScene")
 	{
-		foreach (GameObject go in EngineHost.AllObjects) if (go.transform.parent == null) Object.Destroy(go);
-		EngineHost.Step();
 		Directory.CreateDirectory(dataDir);
 		EngineHost.Reset(Path.GetFullPath(dataDir));
 		EngineHost.SceneLoader = Scenes.Build;

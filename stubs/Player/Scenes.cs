@@ -21,6 +21,7 @@ public static partial class Scenes
 		"TitleSceneManager.cp_soundManager", "LobbySceneManager.cp_soundManager", "LobbySceneManager.cp_missionLayer",
 		"LobbySceneManager.cp_storeLayer", "LobbySceneManager.cp_baseLayer", "LobbySceneManager.cp_droneSelectLayer",
 		"LobbySceneManager.cp_pvpLayer", "LobbySceneManager.cp_deskLayer", "LobbySceneManager.cp_teamEditLayer",
+		"LobbySceneManager.cp_attackTeamEditLayer", "LobbySceneManager.cp_defenseTeamEditLayer",
 	};
 	// Tags the code finds objects by: the object carrying the game's class of that name has that tag.
 	static readonly HashSet<string> Tags = new HashSet<string> {

@@ -43,7 +43,7 @@ namespace UnityEngine
 		public static void Reset(string persistentDataPath)
 		{
 			loading = inStep = busy = false;
-			foreach (GameObject go in objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parentRaw == null) DoDestroy(go);
 			objects.Clear(); heldDuringLoad.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			pendingLevel = null; pendingOp = null; levelIndex.Clear();
 			Time.Reset();
@@ -96,6 +96,7 @@ namespace UnityEngine
 				}
 				coroutines.RemoveAll(c => c.done);
 				foreach (MonoBehaviour b in all) if (b.started && b.onSent && !b.destroyed) Call(b, "LateUpdate", null);
+				foreach (MonoBehaviour b in all) if (b.started && b.onSent && !b.destroyed) Call(b, "OnGUI", null);
 				foreach (KeyValuePair<Object, float> d in destroys.ToArray())
 					if (d.Value <= Time.time) { destroys.Remove(d); DoDestroy(d.Key); }
 			}

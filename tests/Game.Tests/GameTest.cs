@@ -35,6 +35,14 @@ public abstract class GameTest : IDisposable
 		return server;
 	}
 
+	// TitleScene (on a fresh save it makes the account and gives the starter gold, batteries and oil), then LobbyScene.
+	protected void EnterLobby()
+	{
+		Start("TitleScene");
+		Wait(3);
+		Xunit.Assert.Equal("LobbyScene", Scene);
+	}
+
 	protected static HttpsManager Http() { return GameObject.FindWithTag("HttpsManager").GetComponent<HttpsManager>(); }
 
 	protected static void Do(params string[] lines) { foreach (string l in lines) Player.Execute(l); }
