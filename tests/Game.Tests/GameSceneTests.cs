@@ -8,7 +8,6 @@ using Zone = GlobalConfig.MissionZoneKindOf;
 public class GameSceneTests : GameTest
 {
 	GameManager gm;
-	readonly List<string> output = new List<string>();
 
 	// A new player (the tutorial mission) or one who cleared `cleared` Photon missions goes into a battle.
 	GameManager Game(int mission = 1, int cleared = 0)
@@ -20,7 +19,6 @@ public class GameSceneTests : GameTest
 	void Title(int cleared)
 	{
 		Start("TitleScene");
-		EngineHost.Output = output.Add;
 		Wait(3);
 		if (cleared > 0) Progress(cleared);
 	}

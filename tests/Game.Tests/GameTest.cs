@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -11,6 +12,9 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 	protected GameServerHost server;
+	// What the game printed (Debug.Log, exceptions caught in messages, opened URLs) during this test.
+	protected readonly List<string> output = new List<string>();
+	readonly Action<string> print = EngineHost.Output;
 
 	protected GameTest()
 	{
@@ -19,7 +23,10 @@ public abstract class GameTest : IDisposable
 		BillingService.paid = false;
 		Environment.SetEnvironmentVariable("FB_USER_ID", null);
 		Environment.SetEnvironmentVariable("FB_USER_NAME", null);
+		EngineHost.Output = output.Add;
 	}
+
+	protected void Clean() { Assert.DoesNotContain(output, l => l.StartsWith("Exception")); }
 
 	// Loads the scene (the objects kept across scenes come with it), pointing HttpsManager at the server if one runs.
 	protected void Start(string scene = "LogoScene")
@@ -55,6 +62,8 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		EngineHost.Output = print;
+		DF.IsDebugMode = DF.IS_TEST_LAYER_USE = false;
 		if (server != null) server.Stop();
 		try { Directory.Delete(dataDir, true); } catch (IOException) { }
 	}

@@ -5,18 +5,10 @@ using UnityEngine;
 using Xunit;
 
 // Issue 5: the lobby's mission map, mission info and boosts, help requests, base, skins, team edit and first leader choice, driven as the Player drives them.
-public class LobbyMissionTests : GameTest, IDisposable
+public class LobbyMissionTests : GameTest
 {
-	readonly List<string> output = new List<string>();
-	readonly Action<string> print = EngineHost.Output;
 
-	public LobbyMissionTests() { EngineHost.Output = output.Add; }
 
-	public new void Dispose()
-	{
-		EngineHost.Output = print;
-		base.Dispose();
-	}
 
 	const string Toast = "BBUtilManager/ToastMessage/cp_labelOfMessage";
 	static LobbySceneManager Lobby { get { return Get<LobbySceneManager>("LobbySceneManager"); } }
@@ -26,7 +18,6 @@ public class LobbyMissionTests : GameTest, IDisposable
 	static string Label(string name) { return Get<UILabel>(name).text; }
 	static DroneInfoData Drone(int i) { return FileDataManager.GetHaveDroneInfoAll_FormDroneData()[i]; }
 	static DroneInfoData Leader(int i) { return FileDataManager.GetHaveLeaderDroneInfoAll_FormLeaderDroneData()[i]; }
-	void Clean() { Assert.DoesNotContain(output, l => l.StartsWith("Exception")); }
 
 	static DroneInfoData Own(GlobalConfig.DroneKindOf kind, bool leader)
 	{

@@ -6,19 +6,10 @@ using UnityEngine;
 using Xunit;
 
 // Issue 4: the lobby shell (top bar, bottom menu, popups, desk, Facebook, backup, island clear, develop layer), driven as the Player drives it.
-public class LobbyShellTests : GameTest, IDisposable
+public class LobbyShellTests : GameTest
 {
-	readonly List<string> output = new List<string>();
-	readonly Action<string> print = EngineHost.Output;
 
-	public LobbyShellTests() { EngineHost.Output = output.Add; }
 
-	public new void Dispose()
-	{
-		EngineHost.Output = print;
-		DF.IsDebugMode = DF.IS_TEST_LAYER_USE = false;
-		base.Dispose();
-	}
 
 	const string Pop = "LobbySceneManager/PopupLayer/", Toast = "BBUtilManager/ToastMessage/cp_labelOfMessage";
 	static LobbySceneManager Lobby { get { return Get<LobbySceneManager>("LobbySceneManager"); } }
@@ -26,7 +17,6 @@ public class LobbyShellTests : GameTest, IDisposable
 	static string Label(string name) { return Get<UILabel>(name).text; }
 	static bool Shown(string name) { return Player.Find(name) != null; }
 	static int Oil() { return FileDataManager.GetOilCount(); }
-	void Clean() { Assert.DoesNotContain(output, l => l.StartsWith("Exception")); }
 
 	[Fact]
 	public void FirstLobbyEntryGrantsStarterLeaderAndDroneAndShowsMissionLayerAndTopBar()

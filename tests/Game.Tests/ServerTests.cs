@@ -68,17 +68,10 @@ public class ServerTests : GameTest
 		probe.Start();
 		int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		List<string> output = new List<string>();
-		Action<string> print = EngineHost.Output;
-		EngineHost.Output = s => { output.Add(s); print(s); };
-		try
-		{
-			Start("StartLoadingScene");
-			Http().serverAddress = "http://127.0.0.1:" + closedPort + "/";
-			Wait(1.5f + DF.TIMEOUT_FROM_SERVER_RESPONSE + 1f);
-			Do("touch", "wait 0.1");
-		}
-		finally { EngineHost.Output = print; }
+		Start("StartLoadingScene");
+		Http().serverAddress = "http://127.0.0.1:" + closedPort + "/";
+		Wait(1.5f + DF.TIMEOUT_FROM_SERVER_RESPONSE + 1f);
+		Do("touch", "wait 0.1");
 		Assert.Equal("StartLoadingScene", Scene);
 		Assert.Equal("", FileDataManager.GetPlayerUserInfoData().usr_key);
 		Assert.Equal(0f, Get<UISlider>("cp_sliderOfLoadProgress").sliderValue);

@@ -7,23 +7,14 @@ using UnityEngine;
 using Xunit;
 
 // Issue 6: the store, the PvP layer and the ranking board, driven in the lobby as the Player drives them.
-public class StorePvpTests : GameTest, IDisposable
+public class StorePvpTests : GameTest
 {
-	readonly List<string> output = new List<string>();
-	readonly Action<string> print = EngineHost.Output;
 
 	public StorePvpTests()
 	{
 		DF.IsDebugMode = true; // HttpsManager logs its answers
-		EngineHost.Output = output.Add;
 	}
 
-	public new void Dispose()
-	{
-		DF.IsDebugMode = false;
-		EngineHost.Output = print;
-		base.Dispose();
-	}
 
 	// An account made by StartLoadingScene on the server, then Logo → Story → Title → Lobby with that save.
 	void Lobby(int gold, int battery)
@@ -56,7 +47,6 @@ public class StorePvpTests : GameTest, IDisposable
 			return JsonNode.Parse(http.PostAsync("http://127.0.0.1:" + server.Port + "/" + command, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
 	}
 
-	void NoExceptions() { Assert.DoesNotContain(output, l => l.StartsWith("Exception")); }
 
 	static bool Shown(string name) { return Player.Find(name) != null; }
 
@@ -107,7 +97,7 @@ public class StorePvpTests : GameTest, IDisposable
 		// leaving the store uploads the changed infos
 		Do("send StoreLayer PushedBackButton", "wait 1");
 		Assert.Contains(output, l => l.Contains("HttpsManager> SaveMyInfos : {"));
-		NoExceptions();
+		Clean();
 	}
 
 	[Fact]
@@ -157,7 +147,7 @@ public class StorePvpTests : GameTest, IDisposable
 		Assert.Equal(0, FileDataManager.GetBatteryCount());
 		Assert.Equal(5, FileDataManager.GetPatrolRemainCount());
 		Assert.Equal("5", Get<PVPLayer>("PVPLayer").cp_labelOfRemainPatrolCount.text);
-		NoExceptions();
+		Clean();
 
 		Do("send PVPUserCell PushedBattleButton", "wait 10");
 		Assert.Equal("GameScene", Scene);
@@ -205,6 +195,6 @@ public class StorePvpTests : GameTest, IDisposable
 		Do("send WindowRankingBoard PushedCloseButton");
 		Assert.True(pvp.panelOfPVP.activeSelf);
 		Assert.False(board.gameObject.activeSelf);
-		NoExceptions();
+		Clean();
 	}
 }
