@@ -4,16 +4,16 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum SystemLanguage { English = 10, Spanish = 34 }
 
 	public static class Application
 	{
 		public static string persistentDataPath { get; internal set; } = Path.Combine(Path.GetTempPath(), "engine-persistent");
-		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
+		public static string streamingAssetsPath { get { return "file://" + Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		public static string loadedLevelName { get; internal set; } = "";
 		internal static int loadedLevel = -1;
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static int targetFrameRate = -1;
 		public static void LoadLevel(string name) { EngineHost.LoadLevel(name, null); }

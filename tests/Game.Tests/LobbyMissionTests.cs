@@ -174,6 +174,26 @@ public class LobbyMissionTests : GameTest
 	}
 
 	[Fact]
+	public void PushInTheLobbyOpensTheReceivedHelpListAndRefreshesTheHelpMark()
+	{
+		StartServer();
+		string friend = dataDir + "-friend";
+		Device(friend, "200", "Bora");
+		Device(dataDir, "100", "Ari");
+		FileDataManager.SetMissionCleared(GlobalConfig.MissionZoneKindOf.Photon, 9);
+		OpenMission(10);
+		Do("send WindowMissionInfo PushedHelp", "wait 1", "send WindowRequestHelpMission PushedSend", "wait 1");
+
+		Device(friend, "200", "Bora");
+		Map.buttonOfRcvReqHelpOBJ.SetActive(false);
+		Do("push {\"message\":\"Ari needs help\"}", "wait 1");
+		Assert.True(Shown("WindowReceiveReqHelpMission") && Shown("ReceiveReqHelpCell"));
+		Assert.True(Map.buttonOfRcvReqHelpOBJ.activeSelf);
+		System.IO.Directory.Delete(friend, true);
+		Clean();
+	}
+
+	[Fact]
 	public void UpgradeSpendsLevelUpGoldUntilTheLastGradeOrOpensLackOfGold()
 	{
 		EnterLobby();

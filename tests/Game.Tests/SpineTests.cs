@@ -23,6 +23,7 @@ public class SpineTests : GameTest
 	{
 		Start();
 		Wait(0.6f);
+		Do("push Ari needs help");
 		float alpha = Get<tk2dSprite>("logoSprite").color.a;
 		Assert.InRange(alpha, 0.1f, 0.9f);
 		Assert.False(string.IsNullOrEmpty(FileDataManager.GetPushAlarmToken()));
@@ -50,6 +51,7 @@ public class SpineTests : GameTest
 		Assert.NotNull(Player.Find("LoadingIronDoor"));
 		Wait(1f);
 		Assert.Null(Player.Find("LoadingIronDoor"));
+		Clean();
 	}
 
 	[Fact]
