@@ -56,6 +56,8 @@ public class DevelopTestLayer : MonoBehaviour {
 	}
 
 	public void DisplayCurrentProgressingMissionInfo() {
+		PlayerInfoData playerData = FileDataManager.GetPlayerUserInfoData ();
+		cp_labelOfProgressMission.text = "PROGRESS MISSION : " + playerData.progressMissionGroupNumber + " - " + playerData.progressMissionNumber;
 	}
 
 	public void AddMessage(string message) {

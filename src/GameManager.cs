@@ -283,7 +283,7 @@ public class GameManager : MonoBehaviour
 
         //---Create Tile--
         PlayerInfoData playerInfoData = FileDataManager.GetPlayerUserInfoData();
-        if(playerInfoData.progressMissionGroupNumber == 1 && playerInfoData.progressMissionNumber == 0)
+        if(playerInfoData.progressMissionGroupNumber == 1 && playerInfoData.progressMissionNumber == 0 && MyShared.shared().gameMode == GlobalConfig.GameMode.MissionMode)
         {
             //튜토리얼 함수
             BBDebug.Log("####### For Tutorial ##########");
@@ -443,6 +443,7 @@ public class GameManager : MonoBehaviour
         BBDebug.Log("Game Pause");
         previousGameStateForPause = gameState;
         gameState = GameState.GamePause;
+        if (isCountDownning) CancelInvoke("_CountDownLimitTime");
 
         //일시정지 윈도우 print
         cp_windowManagerForGameScene.cp_pauseWindow.Show();
@@ -453,6 +454,7 @@ public class GameManager : MonoBehaviour
     {
         gameState = previousGameStateForPause;
         BBDebug.Log("Game Resume");
+        if (isCountDownning) InvokeRepeating("_CountDownLimitTime", 1f, 1f);
 
         cp_windowManagerForGameScene.cp_pauseWindow.Hide();
     }
@@ -570,11 +572,11 @@ public class GameManager : MonoBehaviour
         PlayerInfoData playerInfo = FileDataManager.GetPlayerUserInfoData();
 
         //Set EnymyCharacter AP, DEF
-        if (playerInfo.progressMissionGroupNumber == 1 && playerInfo.progressMissionNumber == 0 && currentProgressStageNumber == 1)
+        if (playerInfo.progressMissionGroupNumber == 1 && playerInfo.progressMissionNumber == 0 && currentProgressStageNumber == 1 && MyShared.shared().gameMode == GlobalConfig.GameMode.MissionMode)
         {
             SetEnymyCharacterAPAndUI(5, cp_enymyCharacterManager.maxLife, false, 0);
         }
-        else if (playerInfo.progressMissionGroupNumber == 1 && playerInfo.progressMissionNumber == 0 && currentProgressStageNumber == 2)
+        else if (playerInfo.progressMissionGroupNumber == 1 && playerInfo.progressMissionNumber == 0 && currentProgressStageNumber == 2 && MyShared.shared().gameMode == GlobalConfig.GameMode.MissionMode)
         {
             SetEnymyCharacterAPAndUI(4, cp_enymyCharacterManager.maxLife, false, 0);
         }

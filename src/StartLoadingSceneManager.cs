@@ -33,6 +33,7 @@ public class StartLoadingSceneManager : MonoBehaviour
 		cp_sliderOfLoadProgress.sliderValue = 0f;
 		cp_labelOfStateDescript.text = "Getting Account..."; 
 		yield return new WaitForSeconds (1.5f);
+		yield return StartCoroutine (SchemaFileManager.CopyFileAsyncFromResourcepathToPersistent (null));
 		CheckExistAccountAndCreateAccount ();
 	}
 

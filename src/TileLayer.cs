@@ -178,7 +178,7 @@ public class TileLayer : MonoBehaviour
 				selectedTouchTile			= zTile;	
 		
 
-				if(playerInfo.progressMissionGroupNumber == 1 && playerInfo.progressMissionNumber == 0 && cp_gameManager.currentProgressStageNumber == 1)
+				if(playerInfo.progressMissionGroupNumber == 1 && playerInfo.progressMissionNumber == 0 && cp_gameManager.currentProgressStageNumber == 1 && MyShared.shared().gameMode == GlobalConfig.GameMode.MissionMode)
 				{
 					if(zTile.matrixPos.x == 1 && zTile.matrixPos.y == 0) 
 					{	

@@ -86,14 +86,13 @@ public class WindowDefenseTeamEdit : MonoBehaviour
 	void Awake()
 	{
 		// This runs before any display code reads the defense leader. When
-		// uuidOfSelectedDefenseLeaderDrone is empty, DefenseTeamEdit_EquipLeaderDrone is called
-		// with that empty value and true.
+		// uuidOfSelectedDefenseLeaderDrone is empty, the attack leader is equipped there and saved.
 		PlayerInfoData playerUserInfoData = FileDataManager.GetPlayerUserInfoData();
 		
 		// 방어팀 선택된 대장드론이 비어있을 때, 방어팀 대장드론을 셋팅한다
 		if( playerUserInfoData.uuidOfSelectedDefenseLeaderDrone == string.Empty )
 		{
-			FileDataManager.DefenseTeamEdit_EquipLeaderDrone( playerUserInfoData.uuidOfSelectedDefenseLeaderDrone, true );
+			FileDataManager.DefenseTeamEdit_EquipLeaderDrone( playerUserInfoData.uuidOfSelectedAttakLeaderDrone, true );
 		}
 		
 		// 아틀라스 박스 매니저를 캐슁해 놓는다

@@ -199,14 +199,14 @@ public class WindowSellPopup : MonoBehaviour
 		//-------------------------------------------------------------
 		else
 		{
-			// Unequips the drone from the attack and defense teams before its data is removed. The
-			// card pages are rebuilt only after the removal, so the sold card no longer appears.
+			// Unequips the drone from the attack team, and from the defense team when it holds it, before
+			// its data is removed. The card pages are rebuilt only after the removal, so the sold card no longer appears.
 			cp_baseLayer.isChangeInfo = true;
 			//-----------------------------------
 			// 착용되어있으면 해제시킨다.
 			//-----------------------------------
 			FileDataManager.AttackTeamEdit_UnEquipDrone(droneData.uuid,true);
-			FileDataManager.DefenseTeamEdit_UnEquipDrone(true);
+			if( droneData.uuid == FileDataManager.GetPlayerUserInfoData().uuidOfDefenseTeamDrone ) FileDataManager.DefenseTeamEdit_UnEquipDrone(true);
 			
 			
 			//-------------------------------------------

@@ -58,7 +58,11 @@ public static partial class Scenes
 				}
 				break;
 			case "TitleScene":
-				Root<TitleSceneManager>("TitleSceneManager");
+				TitleSceneManager title = Root<TitleSceneManager>("TitleSceneManager");
+				title.workFailPopupOBJ = Child<Transform>(title, "workFailPopupOBJ").gameObject;
+				title.firstUserRewardPanelOBJ = Child<Transform>(title, "firstUserRewardPanelOBJ").gameObject;
+				title.workFailPopupOBJ.SetActive(false);
+				title.firstUserRewardPanelOBJ.SetActive(false);
 				break;
 			case "StartLoadingScene":
 				StartLoadingSceneManager start = Root<StartLoadingSceneManager>("StartLoadingSceneManager");

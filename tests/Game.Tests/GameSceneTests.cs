@@ -148,12 +148,19 @@ public class GameSceneTests : GameTest
 	{
 		Game(2, 1);
 		Begin();
-		Do("send GameUILayer PushedPause", "wait 0.5");
+		Do("touch Tile0:0", "wait 1.5", "send GameUILayer PushedPause", "wait 0.5");
 		Assert.Equal(GameManager.GameState.GamePause, gm.gameState);
 		Assert.True(Shown("PauseWindow"));
-		Do("send PauseWindow PushedResume", "wait 0.5");
+		UILabel time = Get<UILabel>("spTime");
+		string left = time.text;
+		int ap = gm.cp_myCharacterManager.currentAP;
+		Wait(12);
+		Assert.Equal(left, time.text);
+		Assert.Equal(ap, gm.cp_myCharacterManager.currentAP);
+		Do("send PauseWindow PushedResume", "wait 1.5");
 		Assert.Equal(GameManager.GameState.Play, gm.gameState);
 		Assert.False(Shown("PauseWindow"));
+		Assert.Equal(int.Parse(left) - 1, int.Parse(time.text));
 	}
 
 	[Fact]
@@ -213,7 +220,7 @@ public class GameSceneTests : GameTest
 	public void PvpBattleReportsTheResultAndReturnsToTheLobby(bool win)
 	{
 		StartServer();
-		Title(1);
+		Title(0); // still on the first mission: the tutorial is for missions alone
 		PlayerInfoData me = FileDataManager.GetPlayerUserInfoData();
 		Register();
 		PlayerInfoData other = FileDataManager.GetPlayerUserInfoData();
@@ -230,6 +237,7 @@ public class GameSceneTests : GameTest
 		int gold = FileDataManager.GetGoldCount();
 		Battle(1, GlobalConfig.GameMode.PvpMode, rival);
 		Begin();
+		Assert.Equal(rival.leaderDrone_AP, Enemy.currentLife);
 		if (win) Road(0); else Do("touch Tile2:2");
 		Wait(20);
 		Assert.Equal(win ? GameManager.GameState.PvpWin : GameManager.GameState.PvpDefeat, gm.gameState);

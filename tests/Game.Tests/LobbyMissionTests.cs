@@ -231,8 +231,11 @@ public class LobbyMissionTests : GameTest
 		FileDataManager.AttackTeamEdit_EquipLeaderDrone(magnone.uuid, false);
 		FileDataManager.DefenseTeamEdit_EquipLeaderDrone(magnone.uuid, false);
 		FileDataManager.DefenseTeamEdit_EquipDrone(phantom.uuid, false);
-		int gold = FileDataManager.GetGoldCount();
-		Do("send BottomInterfaceLayer PushedBase", "wait 0.5", "send BaseDroneCard1 PushedSell", "wait 0.5");
+		DroneInfoData stingbin = Own(GlobalConfig.DroneKindOf.Photon2_Stingbin, false);
+		int gold = FileDataManager.GetGoldCount() + stingbin.sell_price;
+		Do("send BottomInterfaceLayer PushedBase", "wait 0.5", "send BaseDroneCard2 PushedSell", "wait 0.5", "send WindowSellPopup PushedOK");
+		Assert.Equal(phantom.uuid, Info.uuidOfDefenseTeamDrone);
+		Do("send BaseDroneCard1 PushedSell", "wait 0.5");
 		Assert.Equal(phantom.sell_price.ToString(), Label("cp_labelOfSellPrice"));
 		Do("send WindowSellPopup PushedOK");
 		Assert.Equal(0, FileDataManager.GetHaveDroneCount());
@@ -287,6 +290,7 @@ public class LobbyMissionTests : GameTest
 		Do("send BottomInterfaceLayer PushedDefenseTeamMode", "send DefenseDroneCard PushedAddButton", "wait 0.5", "send WindowDroneTeamSelect PushedSelect");
 		Assert.True(Shown("WindowDefenseTeamEdit") && !Shown("WindowAttackTeamEdit"));
 		Assert.Equal(Drone(0).uuid, Info.uuidOfDefenseTeamDrone);
+		Assert.Equal(magnone.uuid, Info.uuidOfSelectedDefenseLeaderDrone);
 		Clean();
 	}
 

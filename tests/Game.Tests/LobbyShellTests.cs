@@ -316,6 +316,10 @@ public class LobbyShellTests : GameTest
 		Assert.Equal(new[] { 100300, 15 }, new[] { FileDataManager.GetGoldCount(), FileDataManager.GetBatteryCount() });
 		Assert.Equal("100300", Label("cp_labelOfGoldAmount"));
 		Assert.Equal(1, FileDataManager.GetPlayerUserInfoData().progressMissionNumber);
+		Assert.Equal("PROGRESS MISSION : 1 - 1", test.cp_labelOfProgressMission.text);
+		FileDataManager.SetMissionCleared(GlobalConfig.MissionZoneKindOf.Graviton, 3);
+		Do("send DevelopTestLayer PushedTestClose", "wait 0.5", "send DevelopTestLayer PushedTestOpen");
+		Assert.Equal("PROGRESS MISSION : 2 - 3", test.cp_labelOfProgressMission.text);
 		Assert.Contains("HAVE GOLDS : 100300", test.cp_debugMessage.text);
 		Assert.Equal("FPS : 60.0", Label("cp_labelOfFPS"));
 		Do("send DevelopTestLayer PushedAllInfoClear", "wait 0.1");

@@ -14,7 +14,7 @@ public class ServerTests : GameTest
 	{
 		StartServer();
 		Start("StartLoadingScene");
-		Wait(1.6f);
+		Wait(2f);
 		PlayerInfoData p = FileDataManager.GetPlayerUserInfoData();
 		Connect(p, fbId);
 		return p;
@@ -49,7 +49,7 @@ public class ServerTests : GameTest
 		Start("StartLoadingScene");
 		Wait(1.4f);
 		Assert.Equal("", FileDataManager.GetPlayerUserInfoData().usr_key);
-		Wait(0.2f);
+		Wait(0.5f);
 		Assert.NotEqual("", FileDataManager.GetPlayerUserInfoData().usr_key);
 		bool known = false;
 		Http().MissionCompleted(1, 1, ok => known = ok);
@@ -59,6 +59,8 @@ public class ServerTests : GameTest
 		Assert.Equal("TOUCH SCREEN...", Get<UILabel>("cp_labelOfLoading").text);
 		Do("touch", "wait 0.1");
 		Assert.Equal("LobbyScene", Scene);
+		Wait(1);
+		Clean();
 	}
 
 	[Fact]
@@ -83,7 +85,6 @@ public class ServerTests : GameTest
 	public void SavedInfosAreRestoredOnAnotherDeviceForTheSameFacebookId()
 	{
 		PlayerInfoData a = FirstAccount("fb-a");
-		RulesTests.CopySchema();
 		DroneInfoData leader = SchemaFileManager.GetDroneInfoData(Kind.Photon10_Leader_Magnone, 3, 40);
 		leader.uuid = "L";
 		FileDataManager.AddNewHaveLeaderDrone(leader);
@@ -139,7 +140,6 @@ public class ServerTests : GameTest
 	public void PvpResultsAddUpForAttackerAndDefender()
 	{
 		PlayerInfoData a = FirstAccount("fb-a");
-		RulesTests.CopySchema();
 		Account("fb-b");
 		DroneInfoData leader = SchemaFileManager.GetDroneInfoData(Kind.Photon10_Leader_Magnone, 1, 0);
 		leader.uuid = "LB";

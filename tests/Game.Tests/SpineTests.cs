@@ -39,6 +39,7 @@ public class SpineTests : GameTest
 		Assert.Equal("TitleScene", Scene);
 		Assert.Equal(1f, Get<UISlider>("cp_workingProgressBar").sliderValue, 3);
 		Assert.NotNull(Player.Find("LoadingIronDoor"));
+		Assert.True(Player.Find("workFailPopupOBJ") == null && Player.Find("firstUserRewardPanelOBJ") == null);
 		Assert.True(File.Exists(Path.Combine(dataDir, "missionlist_group5.dat")));
 		PlayerInfoData info = FileDataManager.GetPlayerUserInfoData();
 		Guid key;
