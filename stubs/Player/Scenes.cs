@@ -59,10 +59,8 @@ public static partial class Scenes
 				break;
 			case "TitleScene":
 				TitleSceneManager title = Root<TitleSceneManager>("TitleSceneManager");
-				title.workFailPopupOBJ = Child<Transform>(title, "workFailPopupOBJ").gameObject;
-				title.firstUserRewardPanelOBJ = Child<Transform>(title, "firstUserRewardPanelOBJ").gameObject;
-				title.workFailPopupOBJ.SetActive(false);
-				title.firstUserRewardPanelOBJ.SetActive(false);
+				title.workFailPopupOBJ = Hidden(Child<Transform>(title, "workFailPopupOBJ")).gameObject;
+				title.firstUserRewardPanelOBJ = Hidden(Child<Transform>(title, "firstUserRewardPanelOBJ")).gameObject;
 				break;
 			case "StartLoadingScene":
 				StartLoadingSceneManager start = Root<StartLoadingSceneManager>("StartLoadingSceneManager");

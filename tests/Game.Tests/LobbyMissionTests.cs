@@ -143,8 +143,8 @@ public class LobbyMissionTests : GameTest
 		Assert.Equal(fbId, Info.facebookAccount);
 	}
 
-	[Fact]
-	public void HelpRequestGoesToTheFriendWhoseHelpGivesABatteryOnceThenFails()
+	// Bora's device (returned) and Ari's, both linked on the server; Ari has the info window of boss mission 10 open.
+	string AriAtTheBossMissionWithFriendBora()
 	{
 		StartServer();
 		string friend = dataDir + "-friend";
@@ -152,6 +152,13 @@ public class LobbyMissionTests : GameTest
 		Device(dataDir, "100", "Ari");
 		FileDataManager.SetMissionCleared(GlobalConfig.MissionZoneKindOf.Photon, 9);
 		OpenMission(10);
+		return friend;
+	}
+
+	[Fact]
+	public void HelpRequestGoesToTheFriendWhoseHelpGivesABatteryOnceThenFails()
+	{
+		string friend = AriAtTheBossMissionWithFriendBora();
 		Assert.True(Map.cp_windowMissionInfo.isBoss);
 		Do("send WindowMissionInfo PushedHelp", "wait 1");
 		Assert.Equal("Bora", Get<FacebookFriendCell>("FacebookFriendCell").cp_labelOfName.text);
@@ -176,12 +183,7 @@ public class LobbyMissionTests : GameTest
 	[Fact]
 	public void PushInTheLobbyOpensTheReceivedHelpListAndRefreshesTheHelpMark()
 	{
-		StartServer();
-		string friend = dataDir + "-friend";
-		Device(friend, "200", "Bora");
-		Device(dataDir, "100", "Ari");
-		FileDataManager.SetMissionCleared(GlobalConfig.MissionZoneKindOf.Photon, 9);
-		OpenMission(10);
+		string friend = AriAtTheBossMissionWithFriendBora();
 		Do("send WindowMissionInfo PushedHelp", "wait 1", "send WindowRequestHelpMission PushedSend", "wait 1");
 
 		Device(friend, "200", "Bora");
