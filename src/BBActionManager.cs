@@ -336,7 +336,7 @@ public class BBActionManager:MonoBehaviour
                 float _r= _col.r;
                 float _g= _col.g;
                 float _b= _col.b;
-                _ui.color =new Color(_r,_g,_b,0); // Set ALPHA first as zero
+                _ui.color =new Color(_r,_g,_b,_fadeFromValue); // Set ALPHA first as fromValue
                 Tweener _twn= HOTween.To( _ui, _time, 
                     new TweenParms().Prop("color", new Color(_r,_g,_b,_fadeToValue)).Ease(_easeType).Delay(_delayTime));
                 _twn.enabled=false;
@@ -500,7 +500,7 @@ public class BBActionManager:MonoBehaviour
         _action.actionObject =_object;
         _action.time = _time;
         _action.completeCallback = _completeCallback;
-        _action.actionType = BBActionType.FadeTo;
+        _action.actionType = BBActionType.TintTo;
 
         if(_actionType == BBActionGraphicType.NGUI){ // NGUI
             Component[] _components= _object.GetComponentsInChildren<UIWidget>();
@@ -919,11 +919,11 @@ public class BBActionManager:MonoBehaviour
         ACTION_CNT_GENERAL= arrayOfActionForTime.Count;
         ACTION_CNT_SEQ= arrayOfSequenceAction.Count;
 
-        for(int i=0; i< arrayOfActionForTime.Count;i++){
+        for(int i=arrayOfActionForTime.Count-1; i>=0;i--){
             BBActionForTime _action= arrayOfActionForTime[i];
 
             // When the object disappear within Action time.  ex) a Bullet < 1 Sec
-            if(_action.actionObject==null){ // OBJECT INVALID- remove- OBJECT DISAPEAR WITHIN ACTION TIME
+            if(_action.actionObject==null || _action.actionObject is Object && (Object)_action.actionObject==null){ // OBJECT INVALID- remove- OBJECT DISAPEAR WITHIN ACTION TIME
                 arrayOfActionForTime.Remove(_action);			
             }
             else{ // OBJECT is exist - then Refer Loop Count 
@@ -936,7 +936,7 @@ public class BBActionManager:MonoBehaviour
                 }
             }
         }
-        for(int i=0; i< arrayOfSequenceAction.Count;i++){
+        for(int i=arrayOfSequenceAction.Count-1; i>=0;i--){
             BBActionSequence _seqAction= arrayOfSequenceAction[i];
             if(_seqAction.isFinishAction){
                 arrayOfSequenceAction.Remove(_seqAction);
@@ -944,7 +944,7 @@ public class BBActionManager:MonoBehaviour
             else{
                 bool _isTargetExist=false;
                 foreach(BBActionForTime _forTimeAction in _seqAction.arrayOfBBActionForTime){
-                    if(_forTimeAction.actionObject!=null){
+                    if(_forTimeAction.actionObject!=null && !(_forTimeAction.actionObject is Object && (Object)_forTimeAction.actionObject==null)){
                         _isTargetExist=true;
                         break;
                     }

@@ -57,7 +57,7 @@ public class BBActionSequence
 		}
 	}
 
-	//Callback for End of ActionItem
+	//Forced end (BBActionManager.CompleteAction): each item is run, so that its step callback is set, then completed, in order
 	public void CompleteAction()
 	{
 		for(int i=0;i<arrayOfBBActionForTime.Count;i++)

@@ -42,6 +42,7 @@ public class CharacterDrone : MonoBehaviour {
 
     // 캐릭터의 애니메이션 라이브러리 파일
     private tk2dSpriteAnimation cp_characterAnimationLibrary;
+    private Color originalColor;    // the sprite's colour before the red flash
 
     public int gradeLevel = 1;
 
@@ -342,6 +343,7 @@ public class CharacterDrone : MonoBehaviour {
         cp_characterAnimator.Play (playAnimationClip);
 
         // Complete Callback
+        cp_characterAnimator.AnimationCompleted = null;
         cp_characterAnimator.AnimationCompleted += (_animator, _clip) => {
             StartRestMotion ();
         };
@@ -352,11 +354,11 @@ public class CharacterDrone : MonoBehaviour {
         cp_soundManager.effectReceiveAttack ();
 
         // 피격의 경우 정지된 자동화면이 제외된다
+        if (stateOfCharacter != StateOfCharacter.ReceiveAttacking) originalColor = cp_characterAnimator.Sprite.color;
         stateOfCharacter = StateOfCharacter.ReceiveAttacking;
         cp_characterAnimator.Stop ();
 
         // Tint Effect로 Flash효과
-        Color originalColor = cp_characterAnimator.Sprite.color;
 
         BBActionForTime delayAction2 = cp_ActionManager.BBAction_TintTo (cp_characterAnimator.gameObject, 0.1f, 0f, new Color (1f, 0f, 0f, 1f), BBActionManager.BBActionGraphicType.TOOLKIT_2D);
         BBActionForTime delayAction4 = cp_ActionManager.BBAction_TintTo (cp_characterAnimator.gameObject, 0.1f, 0f, originalColor, BBActionManager.BBActionGraphicType.TOOLKIT_2D);
@@ -399,6 +401,7 @@ public class CharacterDrone : MonoBehaviour {
 
         // 리소스는 EffectLibrary로 변경
         this.cp_characterAnimator.Library = effectAnimationLibrary;
+        cp_characterAnimator.AnimationCompleted = null;
 
         cp_characterAnimator.Play ("Death");
 

@@ -54,6 +54,7 @@ public class EffectManager : MonoBehaviour {
         t_tk2dSpriteAnimator.AnimationCompleted += (tk2dSpriteAnimator _animator, tk2dSpriteAnimationClip _clip) =>
         {
             attackEffectOBJ.SetActive(false);
+            if (_WhenFinishEffect != null) _WhenFinishEffect();
         };
 
         BBDebug.Log("ATTACK  : " + _kindOfWeapon);
@@ -161,6 +162,7 @@ public class EffectManager : MonoBehaviour {
         {
             attackEffectOBJ.SetActive(false);
             BBDebug.Log("FInish Special Attack Effect!");
+            if (_WhenFinishEffect != null) _WhenFinishEffect();
         };
 
         BBDebug.Log("SPECIAL ATTACK  : " + _specialWeaponType);

@@ -392,12 +392,13 @@ public class GameManager : MonoBehaviour
         spTime.text = string.Empty;
         isPlaying = false;
 
-        result_point += remainLimitTime + getGold + cp_myCharacterManager.currentAP;
+        result_point += remainLimitTime + cp_myCharacterManager.currentAP;
         remainLimitTime = maxLimitTime;
 
         //모든 Stage가 Clear 된 경우 Gameclear
         if (currentProgressStageNumber == totalStageThisMission)
         {
+            result_point += getGold;
             GameClear();
         }
         else
@@ -2103,6 +2104,7 @@ public class GameManager : MonoBehaviour
         tk2dSpriteAnimator timeupEffect = cp_gameUiLayer.transform.FindChild("spTime").FindChild("EffectTimeup").GetComponent<tk2dSpriteAnimator>();
         timeupEffect.gameObject.SetActive(true);
         timeupEffect.Play();
+        timeupEffect.AnimationCompleted = null;
         timeupEffect.AnimationCompleted += (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) =>
         {
             timeupEffect.gameObject.SetActive(false);
@@ -2178,6 +2180,7 @@ public class GameManager : MonoBehaviour
     public void AtkUp(int _addAtk)
     {
         addAtk += _addAtk;
+        lbAddAtk = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("MyEnergyDefBar").FindChild("AtkDefInfo").FindChild("lbAddAtk").GetComponent<UILabel>();
         lbAddAtk.text = "+" + addAtk.ToString() + string.Empty;
     }
 
@@ -2187,6 +2190,7 @@ public class GameManager : MonoBehaviour
     public void AtkDown(int _addAtk)
     {
         addAtk -= _addAtk;
+        lbAddAtk = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("MyEnergyDefBar").FindChild("AtkDefInfo").FindChild("lbAddAtk").GetComponent<UILabel>();
 
         if (addAtk != 0)
             lbAddAtk.text = "+" + addAtk.ToString() + string.Empty;
@@ -2231,6 +2235,7 @@ public class GameManager : MonoBehaviour
                                                     FindChild("EffectEnemyDefDown").GetComponent<tk2dSpriteAnimator>();
         effectEnemyDefDown.gameObject.SetActive(true);
         effectEnemyDefDown.Play();
+        effectEnemyDefDown.AnimationCompleted = null;
         effectEnemyDefDown.AnimationCompleted += (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) =>
         {
             effectEnemyDefDown.gameObject.SetActive(false);
@@ -2368,6 +2373,7 @@ public class GameManager : MonoBehaviour
             tk2dSpriteAnimator enemyChangeDmgEffect = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("EnymyEnergyDefBar").FindChild("EffectChangeDmg").GetComponent<tk2dSpriteAnimator>();
             enemyChangeDmgEffect.gameObject.SetActive(true);
             enemyChangeDmgEffect.Play();
+            enemyChangeDmgEffect.AnimationCompleted = null;
             enemyChangeDmgEffect.AnimationCompleted += (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) =>
             {
                 enemyChangeDmgEffect.gameObject.SetActive(false);
@@ -2412,7 +2418,10 @@ public class GameManager : MonoBehaviour
             BBDebug.Log("역시 퍼펙트함 너무좋아~");
             cp_enymyCharacterManager.StartDeathEffect();
 
-            StageClear();
+            if (MyShared.shared().gameMode == GlobalConfig.GameMode.PvpMode)
+                GamePvpWin();
+            else
+                StageClear();
         }
     }
 

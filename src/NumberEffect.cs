@@ -80,7 +80,7 @@ public class NumberEffect : MonoBehaviour {
 
         BBActionForTime action_scaleTo = cp_actionManager.BBAction_ScaleTo(gameObject, 0.2f, 0f, new Vector3(1f, 1f, 1f));
 
-        BBActionForTime action_fadeTo2 = cp_actionManager.BBAction_FadeTo(gameObject, 0.2f, 0.7f, 1f, BBActionManager.BBActionGraphicType.NGUIAnd2DToolKit);
+        BBActionForTime action_fadeTo2 = cp_actionManager.BBAction_FadeTo(gameObject, 0.2f, 0.7f, 0f, BBActionManager.BBActionGraphicType.NGUIAnd2DToolKit);
 
         BBActionSequence seq = cp_actionManager.BBAction_Sequence(action_scaleTo, action_fadeTo2);
         seq.completeCallback += () =>

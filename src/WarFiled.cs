@@ -109,6 +109,7 @@ public class WarFiled : MonoBehaviour {
 		getMoneyEffect.gameObject.SetActive(true);
 		
 		getMoneyEffect.Play();
+		getMoneyEffect.AnimationCompleted = null;
 		getMoneyEffect.AnimationCompleted +=(tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip)=>{
 			getMoneyEffect.gameObject.SetActive(false);
 		};

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Zone = GlobalConfig.MissionZoneKindOf;
@@ -214,10 +215,12 @@ public class GameSceneTests : GameTest
 		return id;
 	}
 
+	// A loss comes from the rival's blow after my attack (my dead leader stays dead); a special win from the leader's special weapon.
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void PvpBattleReportsTheResultAndReturnsToTheLobby(bool win)
+	[InlineData(true, false)]
+	[InlineData(false, false)]
+	[InlineData(true, true)]
+	public void PvpBattleReportsTheResultAndReturnsToTheLobby(bool win, bool special)
 	{
 		StartServer();
 		Title(0); // still on the first mission: the tutorial is for missions alone
@@ -232,15 +235,23 @@ public class GameSceneTests : GameTest
 		HttpsReturnValue_LoadPVPUserInfos rival = null;
 		Http().LoadPVPUserInfos((users, ok) => rival = users[0]);
 		Wait(0.1f);
-		rival.leaderDrone_AP = win ? 10 : 5000;
+		rival.leaderDrone_AP = win && !special ? 10 : 5000;
 		rival.leaderDrone_ATK = win ? 1 : 100000;
 		int gold = FileDataManager.GetGoldCount();
 		Battle(1, GlobalConfig.GameMode.PvpMode, rival);
 		Begin();
 		Assert.Equal(rival.leaderDrone_AP, Enemy.currentLife);
-		if (win) Road(0); else Do("touch Tile2:2");
+		Road(0);
+		if (special)
+		{
+			Wait(7);
+			gm.SetEnymyCharacterAPAndUI(1, Enemy.maxLife, false, 0);
+			gm.cp_myDroneTilesLayer.GetLeaderDroneTile().dmg_type = GlobalConfig.SpecialWeaponType.ACHO;
+			Do("send DroneTile0 ActivSpecialWeapon");
+		}
 		Wait(20);
 		Assert.Equal(win ? GameManager.GameState.PvpWin : GameManager.GameState.PvpDefeat, gm.gameState);
+		if (!win) Assert.Equal(CharacterDrone.StateOfCharacter.Death, gm.cp_myCharacterManager.cp_myCharacterDrone.stateOfCharacter);
 		Assert.True(Shown("PvpRewardWindow"));
 		Assert.Equal(win, FileDataManager.GetGoldCount() > gold);
 		Do("send PvpRewardWindow PushedTapToContinue", "wait 5");
@@ -343,6 +354,7 @@ public class GameSceneRuleTests : GameTest
 		EnymyCharacterManager enemy = gm.cp_enymyCharacterManager;
 		MyCharacterManager me = gm.cp_myCharacterManager;
 		int ap = me.currentAP;
+		EnemySkill(GlobalConfig.SpecialWeaponType.ENMATKDN); // at every enemy turn, before my first attack too
 		Do("touch Tile2:2", "wait 12");
 		Assert.Equal(ap - enemy.attackPoint, me.currentAP);
 		Road();
@@ -355,6 +367,14 @@ public class GameSceneRuleTests : GameTest
 		enemy.currentDEF = 1000;
 		Road();
 		Assert.Equal(life, enemy.currentLife);
+		Clean();
+	}
+
+	// The enemy's special weapon for this stage, fired at each of its turns.
+	void EnemySkill(GlobalConfig.SpecialWeaponType type)
+	{
+		typeof(GameManager).GetField("enemy_dmg_type", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gm, (int)type);
+		typeof(GameManager).GetField("enemy_dmg_turn", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gm, 1);
 	}
 
 	[Fact]
@@ -381,6 +401,7 @@ public class GameSceneRuleTests : GameTest
 		fire(GlobalConfig.SpecialWeaponType.ENMDEFZERO, 1);
 		Assert.Equal(0, enemy.currentDEF);
 		fire(GlobalConfig.SpecialWeaponType.ATKUP, 3);
+		Assert.Equal("+3", gm.cp_gameUiLayer.transform.Find("PanelEnergyAndDefBar/MyEnergyDefBar/AtkDefInfo/lbAddAtk").GetComponent<UILabel>().text);
 		Road();
 		Assert.Equal(gm.cp_myDroneTilesLayer.GetLeaderDroneTile().atk + 3, Mine("lbAtk"));
 		Assert.Equal(enemy.maxLife - Mine("lbAtk"), enemy.currentLife);

@@ -168,6 +168,17 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
+	public void FadeFromToOnA2dToolkitSpriteStartsAtTheFromValue()
+	{
+		GameObject go = new GameObject("faded");
+		go.AddComponent<tk2dSprite>();
+		BBActionManager.shared().BBAction_FadeFromTo(go, 0.5f, 0f, 0.5f, 1f, BBActionManager.BBActionGraphicType.TOOLKIT_2D).RunAction();
+		Assert.Equal(0.5f, go.GetComponent<tk2dSprite>().color.a);
+		Wait(0.6f);
+		Assert.Equal(1f, go.GetComponent<tk2dSprite>().color.a);
+	}
+
+	[Fact]
 	public void RaceAndBossRangesFollowTheKindOrder()
 	{
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.Photon, GlobalConfig.GetRaceKindOf(Kind.Photon11_Leader_Blackbun));
