@@ -97,9 +97,9 @@ public class MyCharacterManager : MonoBehaviour {
 
 		// UiLayer에 스탯Data값 적용 
 		DroneInfoData myLeaderDroneData= FileDataManager.GetLeaderDroneDataWithUUID( myPlayerInfoData.uuidOfSelectedAttakLeaderDrone);
-		cp_myCharacterDrone.SetDroneCharacter(myLeaderDroneData.kindOfDrone ,myLeaderDroneData.droneLevel ,CharacterDrone.CharacterType.LeaderDrone , CharacterDrone.KindOfTeam.OurDrone );
 		if( myLeaderDroneData != null )
 		{
+			cp_myCharacterDrone.SetDroneCharacter(myLeaderDroneData.kindOfDrone ,myLeaderDroneData.droneLevel ,CharacterDrone.CharacterType.LeaderDrone , CharacterDrone.KindOfTeam.OurDrone );
 			tempSumAP = tempSumAP + myLeaderDroneData.life;  // 체력수치 적용
 			tempSumDEF = tempSumDEF + myLeaderDroneData.def; // 방어수치 적용
 		}

@@ -51,7 +51,7 @@ public class MyDroneTilesLayer : MonoBehaviour {
 		// 리더드론 타일 셋팅
         DroneInfoData droneDataLeader = FileDataManager.GetLeaderDroneDataWithUUID(playerData.uuidOfSelectedAttakLeaderDrone);
 		DroneTile tileLeader   = arrayOfDroneTiles[0];
-		tileLeader.InitDroneTile(droneDataLeader, false);
+		tileLeader.InitDroneTile(droneDataLeader, droneDataLeader == null);
 
         if (playerData.uuidOfAtckTeamDrone1 != null && playerData.uuidOfAtckTeamDrone1 != string.Empty)
         {

@@ -66,6 +66,11 @@ public class GameSceneTests : GameTest
 		Assert.Equal(1, gm.currentProgressStageNumber);
 		Assert.Equal(SchemaFileManager.GetMissionInfoData(Zone.Photon, 1).arrayOfEnymyDroneInfo[0].kindOfDrone, Enemy.enymyDroneInfoSchema.kindOfDrone);
 		Assert.Equal(GameManager.StateOfTurn.MyTurn_Tile_NormalControlling, gm.stateOfTurn);
+		// a selected leader with no saved leader data: the leader tile stays empty and the bars are still set
+		FileDataManager.ClearHaveLeaderDroneInfoAll();
+		Battle(1, GlobalConfig.GameMode.MissionMode, null);
+		Assert.True(gm.cp_myDroneTilesLayer.GetLeaderDroneTile().isEmpty);
+		Assert.Equal(gm.cp_myCharacterManager.maxAP.ToString(), gm.cp_gameUiLayer.cp_labelOfMyAP.text);
 	}
 
 	[Fact]
