@@ -280,10 +280,6 @@ public class WindowBuyDrone : MonoBehaviour {
         // uuid is replaced below.
         FileDataManager.AttackTeamEdit_AutoEquipDrone_IfEmptyPlace (cp_droneCard.droneData.uuid);
         
-        BBDebug.Log ("구입하고 있는 구입목록에서의 드론의 UUID를 초기화시킵니다.");
-        // The store card then carries a fresh uuid instead of the one just recorded as owned.
-        cp_droneCard.droneData.uuid = System.Guid.NewGuid().ToString();
-        
         cp_StoreLayer.cp_lobbySceneManager.cp_topInterfaceLayer.ResetGoldBatteryInfoLabels();
         
         BBUtilManager.ShowToastMessage (TextLocalManager.GetText("DronePurchased"));
@@ -297,6 +293,10 @@ public class WindowBuyDrone : MonoBehaviour {
                 BBDebug.Log("드론구입통신 실패");
             }
         });
+        
+        BBDebug.Log ("구입하고 있는 구입목록에서의 드론의 UUID를 초기화시킵니다.");
+        // The store card then carries a fresh uuid instead of the one just recorded as owned.
+        cp_droneCard.droneData.uuid = System.Guid.NewGuid().ToString();
         
         this.Hide();
     }

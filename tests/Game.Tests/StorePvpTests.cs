@@ -85,6 +85,9 @@ public class StorePvpTests : GameTest
 		Assert.Equal(GlobalConfig.DroneKindOf.Photon1_Lumicact, bought.kindOfDrone);
 		Assert.Equal(bought.uuid, FileDataManager.GetPlayerUserInfoData().uuidOfAtckTeamDrone2);
 		Assert.Contains(output, l => l.Contains("HttpsManager> PurchaseDrone : {"));
+		PlayerInfoData me = FileDataManager.GetPlayerUserInfoData();
+		Post("FacebookConnect", "usr_key", me.usr_key, "usr_token", me.usr_token, "fb_id", "b1", "name", "buyer", "battery", "0");
+		Assert.Equal(bought.uuid, (string)Post("GetRestoreDatas", "usr_key", me.usr_key, "usr_token", me.usr_token, "fb_id", "b1")["drones"].AsArray().Last()["uuid"]);
 
 		BuyDrone("Graviton1_MaskedInmates");
 		Assert.Equal(5, FileDataManager.GetBatteryCount());
