@@ -785,6 +785,9 @@ public class FileDataManager : MonoBehaviour
             string tempUUid = _leaderDroneData.uuid;
             retData = SchemaFileManager.GetDroneInfoData(_leaderDroneData.kindOfDrone, _leaderDroneData.droneLevel + 1, 0);
             retData.uuid = tempUUid;
+            retData.isAvailableSkin2 = _leaderDroneData.isAvailableSkin2;
+            retData.isAvailableSkin3 = _leaderDroneData.isAvailableSkin3;
+            retData.selectedSkinKindOf = _leaderDroneData.selectedSkinKindOf;
 
             EditHaveLeaderDroneData(retData, true);
         }

@@ -267,6 +267,12 @@ public class LobbyMissionTests : GameTest
 		Assert.True(Get<WindowBuySkin>("WindowBuySkin").cp_skinCard2.buttonOfChangeOBJ.activeSelf);
 		Do("send WindowBuySkin PushedSkin1Change");
 		Assert.Equal(GlobalConfig.SkinKindOf.Skin1, Leader(0).selectedSkinKindOf);
+		// the bought skin and the chosen one outlast a level-up
+		FileDataManager.SetGoldCount(100000);
+		Do("send WindowBuySkin PushedSkin2Change", "send WindowBuySkin PushedCloseButton", "send BaseLeaderDroneCard1 PushedProfileIcon", "wait 0.5", "send WindowBaseLeaderDroneInfo PushedUpgradeButton", "wait 1.5");
+		Assert.Equal(2, Leader(0).droneLevel);
+		Assert.True(Leader(0).isAvailableSkin2);
+		Assert.Equal(GlobalConfig.SkinKindOf.Skin2, Leader(0).selectedSkinKindOf);
 		Clean();
 	}
 
