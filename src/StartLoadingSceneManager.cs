@@ -15,6 +15,7 @@ public class StartLoadingSceneManager : MonoBehaviour
 	
 	
 	public bool isLoading = true;
+	private bool isFailed = false;
 
 	void OnEnable ()
 	{
@@ -58,6 +59,9 @@ public class StartLoadingSceneManager : MonoBehaviour
 						cp_sliderOfLoadProgress.sliderValue ++;
 					}else{
 						BBDebug.Log("계정받기를 실패했다");
+						isFailed = true;
+						cp_labelOfLoading.text = "TOUCH SCREEN...";
+						cp_labelOfStateDescript.text = TextLocalManager.GetText("ServerWorkFail");
 					}
 				}
 			);
@@ -86,6 +90,8 @@ public class StartLoadingSceneManager : MonoBehaviour
 	{
 		if (isLoading == false) {
 			cp_loadingLobbyScene.StartLoadScene ();
+		} else if (isFailed == true) {
+			Application.LoadLevel ("StartLoadingScene");
 		}
 	}
 	#endregion

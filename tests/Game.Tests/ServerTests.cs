@@ -47,6 +47,12 @@ public class ServerTests : GameTest
 	{
 		StartServer();
 		Start("StartLoadingScene");
+		// the server is down: the failure is shown and a touch starts the scene over
+		server.Stop();
+		Wait(2f);
+		Assert.Equal(TextLocalManager.GetText("ServerWorkFail"), Get<UILabel>("cp_labelOfStateDescript").text);
+		StartServer();
+		Do("touch");
 		Wait(1.4f);
 		Assert.Equal("", FileDataManager.GetPlayerUserInfoData().usr_key);
 		Wait(0.5f);
