@@ -56,6 +56,8 @@ public class BaseDroneCard : MonoBehaviour
 		}
 
 		kindOfDrone = _droneDataInfo.kindOfDrone;
+		cp_profileSprite.gameObject.SetActive(true);
+		buttonOfSellOBJ.SetActive(true);
 		
 		//---------------------------------------------------------
 		GameObject cl_atlasBoxManager = GameObject.FindGameObjectWithTag("AtlasBoxManager");

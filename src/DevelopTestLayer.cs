@@ -270,7 +270,7 @@ public class DevelopTestLayer : MonoBehaviour {
 				else
 				{
 					BBDebug.Log("백업정보없음, 여기서 페이스북 연동하는 루틴으로 가야됨");
-					cp_httpsManager.FacebookConnect("100000000000001", "Test Jordan", (int remainBatteryCnt, bool isSuccess) => {
+					cp_httpsManager.FacebookConnect("100000000000002", "Test Jordan", (int remainBatteryCnt, bool isSuccess) => {
 						if (isSuccess) {
 							BBDebug.Log("FB Test Connect Success!");
 						}

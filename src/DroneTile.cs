@@ -96,6 +96,7 @@ public class DroneTile : MonoBehaviour {
 
 		// 비어있지 않다
 		this.cp_droneSprite.gameObject.SetActive(true);
+		this.droneInfo.gameObject.SetActive(true);
 
 		UILabel drnAtk = this.droneInfo.FindChild("DrnAtk").GetComponent<UILabel>();
 		UILabel drnDef = this.droneInfo.FindChild("DrnDef").GetComponent<UILabel>();

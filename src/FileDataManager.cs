@@ -528,6 +528,7 @@ public class FileDataManager : MonoBehaviour
             leaderDroneData.def == 0)
         {
             Debug.LogError("리더드론 저장할 데이터가 올바르지 않습니다");
+            return;
         }
 
         List<Dictionary<string, object>> arrayOfLeaderDroneData = GetHaveLeaderDroneInfoAll_FormDictionary();

@@ -161,8 +161,8 @@ public class GlobalConfig : MonoBehaviour {
 	
 	/// <summary>
 	/// Uses ranges in declaration order; for example, Gluon3_RR lies between Gluon1_ToothPick and
-	/// Gluon10_Leader_Blaster, so it returns Gluon. The DarkSpace range stops at
-	/// DarkSpace12_Middle_Tower, so DarkSpace13_High_Tower and None both return None.
+	/// Gluon10_Leader_Blaster, so it returns Gluon. The DarkSpace range runs to
+	/// DarkSpace13_High_Tower; None returns None.
 	/// </summary>
 	public static DroneRaceKindOf GetRaceKindOf(DroneKindOf _kindOfDrone) {
 		
@@ -181,7 +181,7 @@ public class GlobalConfig : MonoBehaviour {
 		}  else if( _kindOfDrone >= DroneKindOf.Boson1_RhinoCroach && _kindOfDrone <= DroneKindOf.Boson10_LightCroach ) {
 			
 			resultKindOf = DroneRaceKindOf.Boson;
-		}  else if( _kindOfDrone >= DroneKindOf.DarkSpace1_Eego && _kindOfDrone <= DroneKindOf.DarkSpace12_Middle_Tower ) {
+		}  else if( _kindOfDrone >= DroneKindOf.DarkSpace1_Eego && _kindOfDrone <= DroneKindOf.DarkSpace13_High_Tower ) {
 			
 			resultKindOf = DroneRaceKindOf.DarkSpace;
 			

@@ -185,7 +185,7 @@ public class RulesTests : GameTest
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.Graviton, GlobalConfig.GetRaceKindOf(Kind.Graviton1_MaskedInmates));
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.Boson, GlobalConfig.GetRaceKindOf(Kind.Boson10_LightCroach));
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.DarkSpace, GlobalConfig.GetRaceKindOf(Kind.DarkSpace12_Middle_Tower));
-		Assert.Equal(GlobalConfig.DroneRaceKindOf.None, GlobalConfig.GetRaceKindOf(Kind.DarkSpace13_High_Tower));
+		Assert.Equal(GlobalConfig.DroneRaceKindOf.DarkSpace, GlobalConfig.GetRaceKindOf(Kind.DarkSpace13_High_Tower));
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.None, GlobalConfig.GetRaceKindOf(Kind.None));
 		Assert.Equal("BOSS", GlobalConfig.IsThisKindOfDrone_IsBoos(Kind.Boson10_LightCroach));
 		Assert.Equal("DRONE", GlobalConfig.IsThisKindOfDrone_IsBoos(Kind.Boson9_SubLeader_MinoT));
