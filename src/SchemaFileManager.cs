@@ -74,6 +74,7 @@ public class SchemaFileManager:MonoBehaviour
 	{
 		string fromPath = Application.streamingAssetsPath + "/";
 		string toPath = Application.persistentDataPath + "/";
+		bool isSuccess = true;
 		
 		foreach(string fileName in datFilesName)
 		{
@@ -89,13 +90,15 @@ public class SchemaFileManager:MonoBehaviour
 			
 			yield return www;
 			
-			System.IO.File.WriteAllBytes(toPath + fileName, www.bytes);
+			try { System.IO.File.WriteAllBytes(toPath + fileName, www.bytes); }
+			catch (Exception) { isSuccess = false; }
+			www.Dispose();
 		}
 		
 		if(_whenCopyFileFinish != null)
 		{
 			Debug.Log("file copy done");
-			_whenCopyFileFinish(true);
+			_whenCopyFileFinish(isSuccess);
 		}
 	}
 	

@@ -75,6 +75,11 @@ public class TitleSceneManager : MonoBehaviour {
 	{
 		StartCoroutine(SchemaFileManager.CopyFileAsyncFromResourcepathToPersistent(
 				delegate(bool _isSuccess){
+					if ( _isSuccess == false )
+					{
+						workFailPopupOBJ.SetActive(true);
+						return;
+					}
 					
 					cp_workingProgressBar.sliderValue += LOADING_PROGRESS_WEIGHT_FILECOPY/100f;
 					
