@@ -260,7 +260,7 @@ public class WindowBaseDroneInfo : MonoBehaviour {
 
 		// The effect object hides itself again once its clip completes.
 		cp_upgradeEffect.gameObject.SetActive(true);
-		cp_upgradeEffect.AnimationCompleted	+= delegate (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) {
+		cp_upgradeEffect.AnimationCompleted	= delegate (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) {
 			cp_upgradeEffect.gameObject.SetActive(false);
 			return;
 		};

@@ -221,7 +221,7 @@ public class WindowBaseLeaderDroneInfo : MonoBehaviour {
 		cp_baseLayer.SettingBaseLeaderDroneCards();
 
 		cp_upgradeEffect.gameObject.SetActive(true);
-		cp_upgradeEffect.AnimationCompleted	+= delegate (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) {
+		cp_upgradeEffect.AnimationCompleted	= delegate (tk2dSpriteAnimator _anim, tk2dSpriteAnimationClip _clip) {
 			cp_upgradeEffect.gameObject.SetActive(false);
 			return;
 		};
