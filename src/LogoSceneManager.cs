@@ -111,6 +111,7 @@ public class LogoSceneManager : MonoBehaviour {
 	public void WhenFailPushAlarmRegist()
 	{
 		BBDebug.Log("푸시알람등록실패!");
+		cp_actionManager.StopAction(logoSprite.gameObject);
 		StartLogoMarkAction();
 	}
 	

@@ -124,6 +124,7 @@ public class SelectBoostWndForBossMission : MonoBehaviour {
 			
 			UITexture texture 	 	= arrayOfFriendPhotoTextures[i];
 			texture.mainTexture 	= www.texture;
+			www.Dispose();
 			
 		}
 	}

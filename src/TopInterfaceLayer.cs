@@ -141,11 +141,13 @@ public class TopInterfaceLayer : MonoBehaviour {
 			yield return www;
 			
 			BBDebug.Log("탑프레임의 프로필자리에 페북의 프로필이미지를 띄워준다 ");
-			if(www.error == null && www.texture)
+			Texture2D profileTexture = www.texture;
+			if(www.error == null && profileTexture)
 			{
-				BBDebug.Log("HEGITH :" + www.texture.height + "   WIDTH : " + www.texture.width);
-				cp_profileImageTexture.mainTexture = www.texture;
+				BBDebug.Log("HEGITH :" + profileTexture.height + "   WIDTH : " + profileTexture.width);
+				cp_profileImageTexture.mainTexture = profileTexture;
 			}
+			www.Dispose();
 		}
 		
 	}

@@ -153,9 +153,9 @@ public class WindowRequestHelpMission : MonoBehaviour
 
                     GameObject cellOBJ = Instantiate(prefab_FacebookFriendCell) as GameObject;
                     cellOBJ.transform.parent = PanelFriendListDraggableOBJ.transform;
-                    // Rows step down 105 units from y=145 by list index i, and skipped friends
-                    // still count toward i: index 0 sits at 145, index 2 at -65.
-                    cellOBJ.transform.localPosition = new Vector3(0, firstSeroPos - (intervalSero * i), 0);
+                    // Rows step down 105 units from y=145, one step for each row already placed,
+                    // so skipped friends leave no gap.
+                    cellOBJ.transform.localPosition = new Vector3(0, firstSeroPos - (intervalSero * arrayOfFacebookFriendCell.Count), 0);
 
                     FacebookFriendCell cp_cell = cellOBJ.GetComponent<FacebookFriendCell>();
 
