@@ -71,7 +71,8 @@ public class StorySceneManager : MonoBehaviour
 		{
 			yield return new WaitForSeconds( timeOfNextCut );
 		}
-		TransitionSceneShared.shared().NextSceneGo (GlobalConfig.SceneKindOf.StoryScene, GlobalConfig.SceneKindOf.TitleScene, TransitionSceneShared.SceneTraceKindOf.FromStoryToTitle);
+		if( isSkip == false )	// unless a touch has already asked for the title
+			TransitionSceneShared.shared().NextSceneGo (GlobalConfig.SceneKindOf.StoryScene, GlobalConfig.SceneKindOf.TitleScene, TransitionSceneShared.SceneTraceKindOf.FromStoryToTitle);
 	}
 
 	void Update () {
@@ -82,6 +83,8 @@ public class StorySceneManager : MonoBehaviour
 	public void On_TouchStart_NextScene( Gesture gesture )
 	{
 		
+		if( isSkip == true )
+			return;
 		isSkip = true;
 		TransitionSceneShared.shared().NextSceneGo (GlobalConfig.SceneKindOf.StoryScene, GlobalConfig.SceneKindOf.TitleScene, TransitionSceneShared.SceneTraceKindOf.FromStoryToTitle);
 		
