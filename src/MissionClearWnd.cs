@@ -361,80 +361,80 @@ public class MissionClearWnd : MonoBehaviour
 		{
 			switch(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.missionNumber )
 			{
-			case 1: playerInfo.photon_mission_1 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 2: playerInfo.photon_mission_2 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 3: playerInfo.photon_mission_3 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 4: playerInfo.photon_mission_4 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 5: playerInfo.photon_mission_5 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 6: playerInfo.photon_mission_6 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 7: playerInfo.photon_mission_7 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 8: playerInfo.photon_mission_8 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 9: playerInfo.photon_mission_9 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
-			case 10: playerInfo.photon_mission_10 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ); break;
+			case 1: playerInfo.photon_mission_1 = System.Math.Max( playerInfo.photon_mission_1, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 2: playerInfo.photon_mission_2 = System.Math.Max( playerInfo.photon_mission_2, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 3: playerInfo.photon_mission_3 = System.Math.Max( playerInfo.photon_mission_3, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 4: playerInfo.photon_mission_4 = System.Math.Max( playerInfo.photon_mission_4, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 5: playerInfo.photon_mission_5 = System.Math.Max( playerInfo.photon_mission_5, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 6: playerInfo.photon_mission_6 = System.Math.Max( playerInfo.photon_mission_6, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 7: playerInfo.photon_mission_7 = System.Math.Max( playerInfo.photon_mission_7, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 8: playerInfo.photon_mission_8 = System.Math.Max( playerInfo.photon_mission_8, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 9: playerInfo.photon_mission_9 = System.Math.Max( playerInfo.photon_mission_9, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
+			case 10: playerInfo.photon_mission_10 = System.Math.Max( playerInfo.photon_mission_10, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Photon ) ); break;
 			}
 		}
 		else if(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 		{
 			switch(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.missionNumber )
 			{
-			case 1: playerInfo.graviton_mission_1 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 2: playerInfo.graviton_mission_2 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 3: playerInfo.graviton_mission_3 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 4: playerInfo.graviton_mission_4 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 5: playerInfo.graviton_mission_5 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 6: playerInfo.graviton_mission_6 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 7: playerInfo.graviton_mission_7 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 8: playerInfo.graviton_mission_8 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 9: playerInfo.graviton_mission_9 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
-			case 10: playerInfo.graviton_mission_10 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ); break;
+			case 1: playerInfo.graviton_mission_1 = System.Math.Max( playerInfo.graviton_mission_1, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 2: playerInfo.graviton_mission_2 = System.Math.Max( playerInfo.graviton_mission_2, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 3: playerInfo.graviton_mission_3 = System.Math.Max( playerInfo.graviton_mission_3, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 4: playerInfo.graviton_mission_4 = System.Math.Max( playerInfo.graviton_mission_4, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 5: playerInfo.graviton_mission_5 = System.Math.Max( playerInfo.graviton_mission_5, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 6: playerInfo.graviton_mission_6 = System.Math.Max( playerInfo.graviton_mission_6, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 7: playerInfo.graviton_mission_7 = System.Math.Max( playerInfo.graviton_mission_7, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 8: playerInfo.graviton_mission_8 = System.Math.Max( playerInfo.graviton_mission_8, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 9: playerInfo.graviton_mission_9 = System.Math.Max( playerInfo.graviton_mission_9, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
+			case 10: playerInfo.graviton_mission_10 = System.Math.Max( playerInfo.graviton_mission_10, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Graviton ) ); break;
 			}
 		}
 		else if(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 		{
 			switch(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.missionNumber )
 			{
-			case 1: playerInfo.gluon_mission_1 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 2: playerInfo.gluon_mission_2 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 3: playerInfo.gluon_mission_3 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 4: playerInfo.gluon_mission_4 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 5: playerInfo.gluon_mission_5 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 6: playerInfo.gluon_mission_6 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 7: playerInfo.gluon_mission_7 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 8: playerInfo.gluon_mission_8 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 9: playerInfo.gluon_mission_9 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
-			case 10: playerInfo.gluon_mission_10 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ); break;
+			case 1: playerInfo.gluon_mission_1 = System.Math.Max( playerInfo.gluon_mission_1, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 2: playerInfo.gluon_mission_2 = System.Math.Max( playerInfo.gluon_mission_2, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 3: playerInfo.gluon_mission_3 = System.Math.Max( playerInfo.gluon_mission_3, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 4: playerInfo.gluon_mission_4 = System.Math.Max( playerInfo.gluon_mission_4, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 5: playerInfo.gluon_mission_5 = System.Math.Max( playerInfo.gluon_mission_5, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 6: playerInfo.gluon_mission_6 = System.Math.Max( playerInfo.gluon_mission_6, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 7: playerInfo.gluon_mission_7 = System.Math.Max( playerInfo.gluon_mission_7, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 8: playerInfo.gluon_mission_8 = System.Math.Max( playerInfo.gluon_mission_8, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 9: playerInfo.gluon_mission_9 = System.Math.Max( playerInfo.gluon_mission_9, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
+			case 10: playerInfo.gluon_mission_10 = System.Math.Max( playerInfo.gluon_mission_10, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Gluon ) ); break;
 			}
 		}
 		else if(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 		{
 			switch(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.missionNumber )
 			{
-			case 1: playerInfo.boson_mission_1 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 2: playerInfo.boson_mission_2 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 3: playerInfo.boson_mission_3 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 4: playerInfo.boson_mission_4 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 5: playerInfo.boson_mission_5 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 6: playerInfo.boson_mission_6 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 7: playerInfo.boson_mission_7 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 8: playerInfo.boson_mission_8 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 9: playerInfo.boson_mission_9 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
-			case 10: playerInfo.boson_mission_10 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ); break;
+			case 1: playerInfo.boson_mission_1 = System.Math.Max( playerInfo.boson_mission_1, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 2: playerInfo.boson_mission_2 = System.Math.Max( playerInfo.boson_mission_2, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 3: playerInfo.boson_mission_3 = System.Math.Max( playerInfo.boson_mission_3, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 4: playerInfo.boson_mission_4 = System.Math.Max( playerInfo.boson_mission_4, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 5: playerInfo.boson_mission_5 = System.Math.Max( playerInfo.boson_mission_5, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 6: playerInfo.boson_mission_6 = System.Math.Max( playerInfo.boson_mission_6, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 7: playerInfo.boson_mission_7 = System.Math.Max( playerInfo.boson_mission_7, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 8: playerInfo.boson_mission_8 = System.Math.Max( playerInfo.boson_mission_8, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 9: playerInfo.boson_mission_9 = System.Math.Max( playerInfo.boson_mission_9, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
+			case 10: playerInfo.boson_mission_10 = System.Math.Max( playerInfo.boson_mission_10, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.Boson ) ); break;
 			}
 		}
 		else if(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.kindOfMissionZone == GlobalConfig.MissionZoneKindOf.DarkSpace)
 		{
 			switch(cp_windowsManagerForGameScene.cp_gameManager.missionInfoData.missionNumber )
 			{
-			case 1: playerInfo.darkspace_mission_1 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 2: playerInfo.darkspace_mission_2 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 3: playerInfo.darkspace_mission_3 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 4: playerInfo.darkspace_mission_4 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 5: playerInfo.darkspace_mission_5 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 6: playerInfo.darkspace_mission_6 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 7: playerInfo.darkspace_mission_7 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 8: playerInfo.darkspace_mission_8 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 9: playerInfo.darkspace_mission_9 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
-			case 10: playerInfo.darkspace_mission_10 = GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ); break;
+			case 1: playerInfo.darkspace_mission_1 = System.Math.Max( playerInfo.darkspace_mission_1, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 2: playerInfo.darkspace_mission_2 = System.Math.Max( playerInfo.darkspace_mission_2, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 3: playerInfo.darkspace_mission_3 = System.Math.Max( playerInfo.darkspace_mission_3, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 4: playerInfo.darkspace_mission_4 = System.Math.Max( playerInfo.darkspace_mission_4, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 5: playerInfo.darkspace_mission_5 = System.Math.Max( playerInfo.darkspace_mission_5, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 6: playerInfo.darkspace_mission_6 = System.Math.Max( playerInfo.darkspace_mission_6, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 7: playerInfo.darkspace_mission_7 = System.Math.Max( playerInfo.darkspace_mission_7, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 8: playerInfo.darkspace_mission_8 = System.Math.Max( playerInfo.darkspace_mission_8, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 9: playerInfo.darkspace_mission_9 = System.Math.Max( playerInfo.darkspace_mission_9, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
+			case 10: playerInfo.darkspace_mission_10 = System.Math.Max( playerInfo.darkspace_mission_10, GetStarPoint( cp_gameManager.GetResultPoint(), GlobalConfig.MissionZoneKindOf.DarkSpace ) ); break;
 			}
 		}
 

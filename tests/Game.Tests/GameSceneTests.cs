@@ -112,6 +112,22 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
+	public void AClearScoringLowerThanTheSavedBestKeepsTheBestStars()
+	{
+		Game();
+		PlayerInfoData player = FileDataManager.GetPlayerUserInfoData();
+		player.photon_mission_1 = 3;
+		FileDataManager.SetPlayerUserInfoData(player);
+		Begin();
+		gm.SetMyCharacterAPAndUI(5, gm.cp_myCharacterManager.maxAP, false, 0);
+		Do("touch Tile1:0", "wait 0.2", "touch Tile0:4", "wait 0.2", "touch Tile1:3", "wait 10");
+		Road(0);
+		Wait(6);
+		Assert.True(Shown("MissionClearWnd") && !Shown("Sp_star2"));
+		Assert.Equal(3, FileDataManager.GetPlayerUserInfoData().photon_mission_1);
+	}
+
+	[Fact]
 	public void WhenTimeRunsOutTheEnemyAttacksAndAFailOffersRetryOrLobby()
 	{
 		Game(2, 1);
