@@ -43,7 +43,7 @@ public class MissionListBigIsland : MonoBehaviour {
 		EasyTouch.On_Drag +=  new EasyTouch.DragHandler( On_TouchDrag );
 	}
 	//------------------------------------
-	private void OnDestroy()
+	private void OnDisable()
 	{
 		EasyTouch.On_Drag -= On_TouchDrag;
 	}
@@ -76,6 +76,13 @@ public class MissionListBigIsland : MonoBehaviour {
 			curMissionList.InitMissionList (i+1, MS_kindOfMissionZone,isLastBossMission, playerInfo);
 			curMissionList.WhenPushedMissionList -=  Event_WhenPushedMissionList;
 			curMissionList.WhenPushedMissionList +=  Event_WhenPushedMissionList;
+
+			// The island scrolls between where Show puts it (x 0) and where each mission is centred
+			float posMoveX = 320f - curMissionList.transform.localPosition.x;
+			if (posMoveX < limitPosScrollIslandMin)
+				limitPosScrollIslandMin = posMoveX;
+			if (posMoveX > limitPosScrollIslandMax)
+				limitPosScrollIslandMax = posMoveX;
 		}
 	}
 	//------------------------------------

@@ -69,7 +69,7 @@ public static partial class Scenes
 		return zone;
 	}
 
-	// An island of the zone with its ten missions (the last the boss), each with its star board.
+	// An island of the zone with its ten missions in a row 160 apart (the last the boss), each with its star board.
 	static void Island(GameObject go, string zone)
 	{
 		MissionListBigIsland island = go.AddComponent<MissionListBigIsland>();
@@ -79,6 +79,7 @@ public static partial class Scenes
 		for (int i = 1; i <= 10; i++)
 		{
 			MissionList mission = Child<MissionList>(panel, "MissionList" + i);
+			mission.transform.localPosition = new Vector3(160 * i, 0, 0);
 			Transform star = Child<Transform>(mission, "Star");
 			foreach (string s in new[] { "StarBgSprite", "Star1Sprite", "Star2Sprite", "Star3Sprite" }) Child<UISprite>(star, s);
 			island.arrayOfMissionList.Add(mission);

@@ -38,6 +38,14 @@ public class LobbyMissionTests : GameTest
 		EnterLobby();
 		FileDataManager.SetMissionCleared(GlobalConfig.MissionZoneKindOf.Photon, 2);
 		Do("send MissionLayer PushedPhotonMissionZoneZoomIn", "wait 1");
+		MissionListBigIsland island = Map.cp_CurrentShowingMissionListIsland;
+		island.ToLeftSideForInvisible();
+		Wait(0.5f);
+		island.ToOriginalPosotionForVisible();
+		Do("wait 0.5", "drag -100 0");
+		Assert.Equal(-90f, island.panelOfIslandOBJ.transform.localPosition.x, 3);
+		Do("drag -5000 0");
+		Assert.Equal(320f - 1600f, island.panelOfIslandOBJ.transform.localPosition.x, 3);
 		MissionList[] missions = Map.cp_CurrentShowingMissionListIsland.arrayOfMissionList.ToArray();
 		Assert.Equal(10, missions.Length);
 		Assert.Equal(new[] { 1, 2, 3, 10 }, new[] { 0, 1, 2, 9 }.Select(i => missions[i].missionNumber));
