@@ -62,10 +62,16 @@ public class WindowMissionInfo : MonoBehaviour {
 	
 	private BBActionManager cp_actionManager;
 	private AtlasBoxManager cp_atlasBoxManager;
+	private Vector3 posOfDroneProfile;
+	private Quaternion rotOfDroneProfile;
+	private Vector3 posOfLeaderPivot;
 	
 	//------------------------------------------------------------[]
 	void Awake () {
 		cp_actionManager = BBActionManager.shared();
+		posOfDroneProfile = cp_droneProfileSprite.transform.localPosition;
+		rotOfDroneProfile = cp_droneProfileSprite.transform.localRotation;
+		posOfLeaderPivot = leaderPivotOBJ.transform.localPosition;
 		
 		
 		cp_atlasBoxManager = GameObject.FindWithTag("AtlasBoxManager").GetComponent<AtlasBoxManager>();
@@ -231,6 +237,16 @@ public class WindowMissionInfo : MonoBehaviour {
 			trs.localPosition = new Vector3(0,90,-1);
 			trs.localScale = new Vector3(trs.localScale.x * 150 / trs.localScale.y, 150, 0);
 		}
+		else
+		{
+			// A window used before for dark space shows these again, and the profile where it was
+			Transform panelTr = gameObject.transform.FindChild("PanelMissionInfo").FindChild("BaseEnymy");
+			panelTr.FindChild("NSP_Darkspace").gameObject.SetActive(true);
+			panelTr.FindChild("SP_TowerImage").gameObject.SetActive(true);
+			panelTr.FindChild("SP_Darkspace_shadow").gameObject.SetActive(true);
+			cp_droneProfileSprite.transform.localPosition = posOfDroneProfile;
+			cp_droneProfileSprite.transform.localRotation = rotOfDroneProfile;
+		}
 		
 	}
 	public void InitWindowMissionInfoForBoss(MissionList.StateOfMissionList _stateOf, GlobalConfig.MissionZoneKindOf _kindOfMissionZone, int _missionNumber) {
@@ -262,6 +278,9 @@ public class WindowMissionInfo : MonoBehaviour {
 		if(_stateOf == MissionList.StateOfMissionList.Progressing) {
 			buttonOfHelpOBJ.SetActive(false);
 			helpWindowOBJ.SetActive(false);
+			
+			leaderPivotOBJ.transform.localPosition = posOfLeaderPivot;
+			helperTexturesPivot.SetActive(true);
 		} else if(_stateOf == MissionList.StateOfMissionList.Completed) {
 			buttonOfHelpOBJ.SetActive(false);
 			helpWindowOBJ.SetActive(false);
@@ -288,6 +307,7 @@ public class WindowMissionInfo : MonoBehaviour {
 		
 		
 		if(_stateOf == MissionList.StateOfMissionList.Progressing) {
+			arrayOfBossMissionHelperFriends = new List<string>();
 		} else {
 			arrayOfBossMissionHelperFriends = null;
 		}

@@ -87,6 +87,25 @@ public class LobbyMissionTests : GameTest
 	}
 
 	[Fact]
+	public void MissionInfoUsedForDarkSpaceAndACompletedBossShowsEveryPartAgainForTheNextMissions()
+	{
+		EnterLobby();
+		FileDataManager.SetMissionCleared(GlobalConfig.MissionZoneKindOf.DarkSpace, 9);
+		WindowMissionInfo info = Map.cp_windowMissionInfo;
+		Do("send MissionLayer PushedDarkSpaceMissionZoneZoomIn", "wait 1", "send MissionList1 PushedMissionListButton", "wait 0.5", "send WindowMissionInfo PushedCloseButton");
+		Do("send MissionLayer PushedBackButton", "wait 1", "send MissionLayer PushedPhotonMissionZoneZoomIn", "wait 1", "send MissionList10 PushedMissionListButton", "wait 0.5");
+		Assert.False(Shown("helperTexturesPivot"));
+		Do("send WindowMissionInfo PushedCloseButton", "send MissionList1 PushedMissionListButton", "wait 0.5");
+		Assert.True(Shown("NSP_Darkspace") && Shown("SP_TowerImage") && Shown("SP_Darkspace_shadow"));
+		Assert.Equal(Vector3.zero, info.cp_droneProfileSprite.transform.localPosition);
+		Do("send WindowMissionInfo PushedCloseButton", "send MissionLayer PushedBackButton", "wait 1", "send MissionLayer PushedDarkSpaceMissionZoneZoomIn", "wait 1", "send MissionList10 PushedMissionListButton", "wait 0.5");
+		Assert.True(Shown("helperTexturesPivot"));
+		Assert.Equal(Vector3.zero, info.leaderPivotOBJ.transform.localPosition);
+		Assert.NotNull(info.arrayOfBossMissionHelperFriends);
+		Clean();
+	}
+
+	[Fact]
 	public void BoostsBoughtWithBatteriesAreAddedAndTooManyAreRefused()
 	{
 		EnterLobby();
