@@ -912,6 +912,11 @@ public class BBActionManager:MonoBehaviour
         return _seqAction;	
     } 
 
+    // A target is gone when it is null or an engine object that was destroyed.
+    static bool IsTargetGone(object _object){
+        return _object==null || _object is Object && (Object)_object==null;
+    }
+
     /** check and clear the action
      * in Invoke Method CheckAndDestroyAction
      */
@@ -923,7 +928,7 @@ public class BBActionManager:MonoBehaviour
             BBActionForTime _action= arrayOfActionForTime[i];
 
             // When the object disappear within Action time.  ex) a Bullet < 1 Sec
-            if(_action.actionObject==null || _action.actionObject is Object && (Object)_action.actionObject==null){ // OBJECT INVALID- remove- OBJECT DISAPEAR WITHIN ACTION TIME
+            if(IsTargetGone(_action.actionObject)){ // OBJECT INVALID- remove- OBJECT DISAPEAR WITHIN ACTION TIME
                 arrayOfActionForTime.Remove(_action);			
             }
             else{ // OBJECT is exist - then Refer Loop Count 
@@ -944,7 +949,7 @@ public class BBActionManager:MonoBehaviour
             else{
                 bool _isTargetExist=false;
                 foreach(BBActionForTime _forTimeAction in _seqAction.arrayOfBBActionForTime){
-                    if(_forTimeAction.actionObject!=null && !(_forTimeAction.actionObject is Object && (Object)_forTimeAction.actionObject==null)){
+                    if(!IsTargetGone(_forTimeAction.actionObject)){
                         _isTargetExist=true;
                         break;
                     }

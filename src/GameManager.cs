@@ -230,6 +230,9 @@ public class GameManager : MonoBehaviour
         lbEnemyDmgTurn = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("EnymyEnergyDefBar").FindChild("AtkDefInfo").FindChild("ng_enemyTurn").GetComponent<UILabel>();
         animEnemyTurn = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("EnymyEnergyDefBar").FindChild("AtkDefInfo").FindChild("tk2d_enemyTurn_anim").GetComponent<tk2dSpriteAnimator>();
 
+        //attack up/down label, also used before my first attack
+        lbAddAtk = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("MyEnergyDefBar").FindChild("AtkDefInfo").FindChild("lbAddAtk").GetComponent<UILabel>();
+
         //sand glass
         if (spTime == null)
             spTime = cp_gameUiLayer.gameObject.transform.Find("spTime").GetComponent<UILabel>();
@@ -2180,7 +2183,6 @@ public class GameManager : MonoBehaviour
     public void AtkUp(int _addAtk)
     {
         addAtk += _addAtk;
-        lbAddAtk = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("MyEnergyDefBar").FindChild("AtkDefInfo").FindChild("lbAddAtk").GetComponent<UILabel>();
         lbAddAtk.text = "+" + addAtk.ToString() + string.Empty;
     }
 
@@ -2190,7 +2192,6 @@ public class GameManager : MonoBehaviour
     public void AtkDown(int _addAtk)
     {
         addAtk -= _addAtk;
-        lbAddAtk = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("MyEnergyDefBar").FindChild("AtkDefInfo").FindChild("lbAddAtk").GetComponent<UILabel>();
 
         if (addAtk != 0)
             lbAddAtk.text = "+" + addAtk.ToString() + string.Empty;
