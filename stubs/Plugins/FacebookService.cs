@@ -8,5 +8,4 @@ public static class FacebookService {
 		IsLoggedIn = !string.IsNullOrEmpty(id) && !string.IsNullOrEmpty(name);
 		if (IsLoggedIn) onSuccess(id, name); else onFail("no user");
 	}
-	public static void Logout() { IsLoggedIn = false; }
 }

@@ -77,7 +77,7 @@ namespace UnityEngine
 						MethodInfo m = FindMethod(b.GetType(), "Start");
 						if (m == null) continue;
 						object r = Invoke(b, m, null);
-						if (r is IEnumerator) StartRoutine(b, (IEnumerator)r, null);
+						if (r is IEnumerator) StartRoutine(b, (IEnumerator)r);
 					}
 				foreach (MonoBehaviour b in all) if (b.started && b.onSent && !b.destroyed) Call(b, "FixedUpdate", null);
 				foreach (MonoBehaviour b in all) if (b.started && b.onSent && !b.destroyed) Call(b, "Update", null);
@@ -233,7 +233,7 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)c);
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -241,7 +241,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Advance(c);
 			return c;
@@ -263,7 +263,7 @@ namespace UnityEngine
 			c.frame = Time.frameCount + 1;
 			c.wait = y;
 			if (y is WaitForSeconds) c.until = Time.time + ((WaitForSeconds)y).seconds;
-			if (y is IEnumerator) c.wait = StartRoutine(c.owner, (IEnumerator)y, null);
+			if (y is IEnumerator) c.wait = StartRoutine(c.owner, (IEnumerator)y);
 		}
 
 		static bool Ready(Coroutine c)

@@ -17,7 +17,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal bool done;
 		internal object wait;
 		internal float until;
@@ -34,12 +33,12 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo m = EngineHost.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return EngineHost.StartRoutine(this, m.Invoke(this, null) as IEnumerator, methodName);
+			return EngineHost.StartRoutine(this, m.Invoke(this, null) as IEnumerator);
 		}
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
