@@ -1,5 +1,6 @@
 // Stand-in for the GameScene asset and its prefabs: the GameManager with its layer prefabs, the game-scene popups, war fields, frame sets and tk2d animation libraries.
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -86,10 +87,10 @@ public static partial class Scenes
 				break;
 			case "prefab_MyDroneTileLayer":
 				MyDroneTilesLayer layer = go.AddComponent<MyDroneTilesLayer>();
-				layer.arrayOfDroneTiles = new System.Collections.Generic.List<DroneTile>();
-				layer.arrayOfLinks = new System.Collections.Generic.List<tk2dSpriteAnimator>();
-				layer.arrayOfLinksBottom = new System.Collections.Generic.List<tk2dSpriteAnimator>();
-				layer.arrayOfLinksBatteryman = new System.Collections.Generic.List<tk2dSpriteAnimator>();
+				layer.arrayOfDroneTiles = new List<DroneTile>();
+				layer.arrayOfLinks = new List<tk2dSpriteAnimator>();
+				layer.arrayOfLinksBottom = new List<tk2dSpriteAnimator>();
+				layer.arrayOfLinksBatteryman = new List<tk2dSpriteAnimator>();
 				for (int i = 0; i < 6; i++)
 				{
 					DroneTile tile = Child<DroneTile>(root, "DroneTile" + i);
@@ -161,7 +162,7 @@ public static partial class Scenes
 	{
 		Match m = Regex.Match(name, "^([A-Z][a-z]+)([0-9]+)$");
 		if (!m.Success) { lib.clips = new[] { Clip(name, true) }; return; }
-		System.Collections.Generic.List<tk2dSpriteAnimationClip> clips = new System.Collections.Generic.List<tk2dSpriteAnimationClip>();
+		List<tk2dSpriteAnimationClip> clips = new List<tk2dSpriteAnimationClip>();
 		for (int grade = 1; grade <= 4; grade++)
 			foreach (string skin in new[] { "", "_1", "_2", "_3" })
 			{
@@ -200,7 +201,7 @@ public static partial class Scenes
 		Transform t = root.transform;
 		if (path != "")
 			foreach (string part in path.Split('/'))
-				t = t.Find(part) ?? (Transform)Child(t, part, typeof(Transform));
+				t = t.Find(part) ?? Child<Transform>(t, part);
 		return t.GetComponent<T>() ?? t.gameObject.AddComponent<T>();
 	}
 

@@ -29,7 +29,7 @@ namespace Holoville.HOTween {
 				tweens.Clear();
 				GameObject go = new GameObject("HOTween");
 				UnityEngine.Object.DontDestroyOnLoad(go);
-				driver = go.AddComponent(typeof(HOTweenComponent)) as HOTweenComponent;
+				driver = go.AddComponent<HOTweenComponent>();
 			}
 			Tweener t = new Tweener(target, duration, parms);
 			tweens.Add(t);

@@ -69,7 +69,7 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	public tk2dBaseSprite Sprite {
 		get {
 			tk2dBaseSprite s = GetComponent<tk2dBaseSprite>();
-			return s != null ? s : gameObject.AddComponent(typeof(tk2dSprite)) as tk2dBaseSprite;
+			return s != null ? s : gameObject.AddComponent<tk2dSprite>();
 		}
 	}
 	void Start() { if (playAutomatically) Play(); }
