@@ -73,8 +73,8 @@ public class FacebookPopupForGameScene : MonoBehaviour
 	void Awake()
 	{
 		cp_ActionManager = BBActionManager.shared();
-		cp_popupManager = (PopupManageForGameScene)GameObject.FindWithTag("PopupManageForGameScene").GetComponent<PopupManageForGameScene>();
-		cp_facebookManager = (MyFaceBookManager)GameObject.FindWithTag("MyFaceBookManager").GetComponent<MyFaceBookManager>();
+		cp_popupManager = GameObject.FindWithTag("PopupManageForGameScene").GetComponent<PopupManageForGameScene>();
+		cp_facebookManager = GameObject.FindWithTag("MyFaceBookManager").GetComponent<MyFaceBookManager>();
 		cp_soundManager = (SoundManager)GameObject.FindWithTag("SoundManager").GetComponent("SoundManager");
 	}
 

@@ -13,7 +13,7 @@ public class OilEmptyPopupForGameScene : MonoBehaviour
 	void Awake()
 	{
 		cp_ActionManager = BBActionManager.shared();
-		cp_popupManager = (PopupManageForGameScene)GameObject.FindWithTag("PopupManageForGameScene").GetComponent<PopupManageForGameScene>();
+		cp_popupManager = GameObject.FindWithTag("PopupManageForGameScene").GetComponent<PopupManageForGameScene>();
 		cp_soundManager = (SoundManager)GameObject.FindWithTag("SoundManager").GetComponent("SoundManager");
 	}
 	
