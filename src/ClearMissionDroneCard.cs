@@ -54,10 +54,10 @@ public class ClearMissionDroneCard : MonoBehaviour
 		{
 			BBDebug.Log("경험치가 꽉~");
 			
-			if( (int)( _droneInfo.rank ) == 0 )
+			if( _droneInfo.rank == GlobalConfig.DroneRankKindOf.Base )
 			{ // 노멀타입
 				
-				if((int)_droneInfo.droneLevel == 3)
+				if(_droneInfo.droneLevel == 3)
 				{
 					this.cp_labelOfInfo.text = "MAX";
 				}
@@ -71,7 +71,7 @@ public class ClearMissionDroneCard : MonoBehaviour
 			else
 			{ // 스페셜 타입
 				
-				if((int)_droneInfo.droneLevel == 4)
+				if(_droneInfo.droneLevel == 4)
 				{
 					this.cp_labelOfInfo.text = "MAX";
 				}
