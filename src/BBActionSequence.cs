@@ -25,13 +25,13 @@ public class BBActionSequence
 			_action.isSequence = true;
 			_action.seqencePointing = this;
 
-			// count is the new item's index, and only when it is above zero does the item before
+			// newIndex is the new item's index, and only when it is above zero does the item before
 			// it get relinked: adding C to [A, B] sets B to C and then C to A.
-			int count = arrayOfBBActionForTime.Count-1;
+			int newIndex = arrayOfBBActionForTime.Count-1;
 			//For Check Sequence Loop
-			if(count != 0)
+			if(newIndex != 0)
 			{
-				BBActionForTime previousItem = arrayOfBBActionForTime[count-1];
+				BBActionForTime previousItem = arrayOfBBActionForTime[newIndex-1];
 				previousItem.nextRunBBActionForTime = _action;
 			}
 			_action.nextRunBBActionForTime = arrayOfBBActionForTime[0];
