@@ -36,16 +36,16 @@ public class BBActionForTime
 
     public bool IsFinishTweenng()
     {
-        bool b = true;
+        bool isFinished = true;
         foreach (Tweener tweener in this.arrayOfTweener)
         {
             if (!tweener.isComplete)
             {
-                b = false;
+                isFinished = false;
                 break;
             }
         }
-        return b;
+        return isFinished;
     }
 
     #region "내부사용 함수"

@@ -881,8 +881,7 @@ public class BBActionManager:MonoBehaviour
         float _time, float _delayTime, string _propertyName, 
         object _propertyToValue, 
         Core.TweenDelegate.TweenCallback _completeCallback){
-        BBActionForTime _action = new BBActionForTime();
-        _action = BBAction_ValueTween(_object, _time,_delayTime, 
+        BBActionForTime _action = BBAction_ValueTween(_object, _time,_delayTime, 
             _propertyName, _propertyToValue,_completeCallback,Holoville.HOTween.EaseType.Linear);
         return _action;
     }

@@ -276,7 +276,7 @@ public class EffectManager : MonoBehaviour {
         st_obj.transform.localPosition = new Vector3(330f, 800f, -50f);
 
         StageNumberShow st_showEft = st_obj.GetComponent<StageNumberShow>();
-        st_showEft.Show(_currentStage.ToString ());
+        st_showEft.Show(_currentStage);
     }
 
     public void StartMyTurnLabelShowEffect()
