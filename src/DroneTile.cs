@@ -156,17 +156,17 @@ public class DroneTile : MonoBehaviour {
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.SPLTRNUP){
 				cp_gameManager.SPLTRNUP(dmg_value);
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.BONK) {
-				cp_gameManager.Bonk(true,1.0f);
+				cp_gameManager.Bonk(true,GlobalConfig.BONK_DMG_RATE);
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.SPLDMGDN){
-				cp_gameManager.ACHO(true,0.7f); //0.7 = 100-30
+				cp_gameManager.ACHO(true,GlobalConfig.ACHO_SMALL_DMG_RATE); //0.7 = 100-30
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.ATKUP){
 				cp_gameManager.AtkUp(dmg_value);
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.ACHO){
-				cp_gameManager.ACHO(true,1.5f);
+				cp_gameManager.ACHO(true,GlobalConfig.ACHO_DMG_RATE);
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.NEEDL){
-				cp_gameManager.NEEDL(true,2.0f);
+				cp_gameManager.NEEDL(true,GlobalConfig.NEEDL_DMG_RATE);
 			} else if(dmg_type == GlobalConfig.SpecialWeaponType.ATOM){
-				cp_gameManager.ATOM(true,2.5f);
+				cp_gameManager.ATOM(true,GlobalConfig.ATOM_DMG_RATE);
 			}
 		}
     }

@@ -1340,7 +1340,7 @@ public class GameManager : MonoBehaviour
             switch (enemy_dmg_type)
             {
                 case (int)GlobalConfig.SpecialWeaponType.BONK:
-                    Bonk(false, 1f);
+                    Bonk(false, GlobalConfig.BONK_DMG_RATE);
                     break;
                 case (int)GlobalConfig.SpecialWeaponType.NOCTL:
                     NOCTL(false);
@@ -1358,13 +1358,13 @@ public class GameManager : MonoBehaviour
                     AtkDown(3);
                     break;
                 case (int)GlobalConfig.SpecialWeaponType.ACHO:
-                    ACHO(false, 1.5f);
+                    ACHO(false, GlobalConfig.ACHO_DMG_RATE);
                     break;
                 case (int)GlobalConfig.SpecialWeaponType.ADDDMG:
                     DoubleAttackEnemy();
                     break;
                 case (int)GlobalConfig.YEHWATypeForSpecial.MessedIntruduction:
-                    ATOM(false, 2.5f);
+                    ATOM(false, GlobalConfig.ATOM_DMG_RATE);
                     break;
 
             }
@@ -2394,7 +2394,7 @@ public class GameManager : MonoBehaviour
 
         cp_effectManager.StartSpecialWeaponAttack(_stype, true, null);
 
-        if (_dmgRate != 0.7f)
+        if (_dmgRate != GlobalConfig.ACHO_SMALL_DMG_RATE)
             cp_effectManager.StartCriticalRedLinesMoveEffect(0.0f, true);
 
         dmg = Mathf.CeilToInt(dmg * _dmgRate);
@@ -2438,7 +2438,7 @@ public class GameManager : MonoBehaviour
 
         cp_effectManager.StartSpecialWeaponAttack(_stype, false, null);
 
-        if (_dmgRate != 0.7f)
+        if (_dmgRate != GlobalConfig.ACHO_SMALL_DMG_RATE)
             cp_effectManager.StartCriticalRedLinesMoveEffect(0.0f, true);
 
         dmg = Mathf.CeilToInt(dmg * _dmgRate);
