@@ -148,10 +148,10 @@ public class CharacterDrone : MonoBehaviour {
                 this.gameObject.transform.localPosition = new Vector3 (500f, 700f, -1f);
             }
 
-            BBActionForTime delayAction11 = cp_ActionManager.BBAction_MoveTo (cp_characterAnimator.gameObject, 0f, 0f, new Vector3 (0f, 0f, -1f));
+            BBActionForTime moveAction = cp_ActionManager.BBAction_MoveTo (cp_characterAnimator.gameObject, 0f, 0f, new Vector3 (0f, 0f, -1f));
 
             // 이동이 끝나는 시점을 체크할 수 있도록
-            delayAction11.completeCallback += () => {
+            moveAction.completeCallback += () => {
                 if (WhenAppearingFinished != null) {
                     WhenAppearingFinished.Invoke ();
                 }
@@ -161,7 +161,7 @@ public class CharacterDrone : MonoBehaviour {
                 StartRestMotion ();
             };
 
-            delayAction11.RunAction ();
+            moveAction.RunAction ();
         }
         else    {
             cp_characterAnimator.transform.localPosition = new Vector3 (0f, 0f, -1f);
@@ -196,16 +196,16 @@ public class CharacterDrone : MonoBehaviour {
         this.stateOfCharacter = StateOfCharacter.Disappearing;
 
         // 천천히 사라지는 효과
-        BBActionForTime delayAction11 = cp_ActionManager.BBAction_MoveTo (cp_characterAnimator.gameObject, 0.3f, 0f, new Vector3 (0, 500f, 0f));
+        BBActionForTime moveAction = cp_ActionManager.BBAction_MoveTo (cp_characterAnimator.gameObject, 0.3f, 0f, new Vector3 (0, 500f, 0f));
 
         // 이동이 끝나는 시점을 체크할 수 있도록
-        delayAction11.completeCallback += () => {
+        moveAction.completeCallback += () => {
             stateOfCharacter = StateOfCharacter.Hide;
 
             this.gameObject.SetActive (false);
         };
 
-        delayAction11.RunAction ();
+        moveAction.RunAction ();
     }
 
 
@@ -360,10 +360,10 @@ public class CharacterDrone : MonoBehaviour {
 
         // Tint Effect로 Flash효과
 
-        BBActionForTime delayAction2 = cp_ActionManager.BBAction_TintTo (cp_characterAnimator.gameObject, 0.1f, 0f, new Color (1f, 0f, 0f, 1f), BBActionManager.BBActionGraphicType.TOOLKIT_2D);
-        BBActionForTime delayAction4 = cp_ActionManager.BBAction_TintTo (cp_characterAnimator.gameObject, 0.1f, 0f, originalColor, BBActionManager.BBActionGraphicType.TOOLKIT_2D);
+        BBActionForTime tintRedAction = cp_ActionManager.BBAction_TintTo (cp_characterAnimator.gameObject, 0.1f, 0f, new Color (1f, 0f, 0f, 1f), BBActionManager.BBActionGraphicType.TOOLKIT_2D);
+        BBActionForTime tintBackAction = cp_ActionManager.BBAction_TintTo (cp_characterAnimator.gameObject, 0.1f, 0f, originalColor, BBActionManager.BBActionGraphicType.TOOLKIT_2D);
 
-        BBActionSequence sequence = cp_ActionManager.BBAction_Sequence (new BBActionForTime[] { delayAction2, delayAction4 });
+        BBActionSequence sequence = cp_ActionManager.BBAction_Sequence (new BBActionForTime[] { tintRedAction, tintBackAction });
         sequence.SetLoopCount (4);
 
         // Complete Callback
@@ -455,9 +455,9 @@ public class CharacterDrone : MonoBehaviour {
 
     public void StartAttackFailEffect ()
     {
-        GameObject healFailOBJ = (GameObject)Instantiate (this.prefab_AttackFailEffect);
-        healFailOBJ.transform.parent = cp_characterAnimator.transform;
-        healFailOBJ.transform.localPosition = new Vector3 (0, 105, -1);
+        GameObject attackFailOBJ = (GameObject)Instantiate (this.prefab_AttackFailEffect);
+        attackFailOBJ.transform.parent = cp_characterAnimator.transform;
+        attackFailOBJ.transform.localPosition = new Vector3 (0, 105, -1);
     }
 
     public void StartSteamEffect ()
@@ -476,9 +476,9 @@ public class CharacterDrone : MonoBehaviour {
 
         isNoMoveState = true;
 
-        GameObject steamOBJ = (GameObject)Instantiate (this.prefab_NoMoveEffect);
-        steamOBJ.transform.parent = cp_characterAnimator.transform;
-        steamOBJ.transform.localPosition = new Vector3 (0, 70, -1);
+        GameObject noMoveOBJ = (GameObject)Instantiate (this.prefab_NoMoveEffect);
+        noMoveOBJ.transform.parent = cp_characterAnimator.transform;
+        noMoveOBJ.transform.localPosition = new Vector3 (0, 70, -1);
 
         // 그리고 흔들어주기
         BBActionForTime vibrateAction1 = cp_ActionManager.BBAction_MoveBy (cp_characterAnimator.gameObject, 0.02f, 0f, new Vector3 (-10f, 0f, 0f));

@@ -75,8 +75,8 @@ public class EnymyCharacterManager : MonoBehaviour {
         else
         {
             // get stage informations
-            SchemaMissionInfoData t_data = SchemaFileManager.GetMissionInfoData(_missionGroup, missionNumber);
-            enymyDroneInfoSchema = t_data.arrayOfEnymyDroneInfo[_stage-1];
+            SchemaMissionInfoData missionInfoData = SchemaFileManager.GetMissionInfoData(_missionGroup, missionNumber);
+            enymyDroneInfoSchema = missionInfoData.arrayOfEnymyDroneInfo[_stage-1];
 
             // Will be seted this character is boss or just drone character. 
             droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(enymyDroneInfoSchema.kindOfDrone);

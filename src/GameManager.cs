@@ -237,15 +237,15 @@ public class GameManager : MonoBehaviour
         if (spTime == null)
             spTime = cp_gameUiLayer.gameObject.transform.Find("spTime").GetComponent<UILabel>();
 
-        tk2dSpriteAnimator sa = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
+        tk2dSpriteAnimator sandglass = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
         if (MyShared.shared().is_iPhone5)
         {
-            sa.transform.position = new Vector3(sa.transform.position.x, 1073f, sa.transform.position.z);
+            sandglass.transform.position = new Vector3(sandglass.transform.position.x, 1073f, sandglass.transform.position.z);
             spTime.transform.position = new Vector3(spTime.transform.position.x, 1070f, spTime.transform.position.z);
         }
         else
         {
-            sa.transform.position = new Vector3(sa.transform.position.x, 900, sa.transform.position.z);
+            sandglass.transform.position = new Vector3(sandglass.transform.position.x, 900, sandglass.transform.position.z);
             spTime.transform.position = new Vector3(spTime.transform.position.x, 897, spTime.transform.position.z);
         }
     }
@@ -1491,9 +1491,9 @@ public class GameManager : MonoBehaviour
     {
         isCountDownning = true;
 
-        tk2dSpriteAnimator sa = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
-        sa.gameObject.SetActive(true);
-        sa.Play();
+        tk2dSpriteAnimator sandglass = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
+        sandglass.gameObject.SetActive(true);
+        sandglass.Play();
 
         if (spTime == null)
             spTime = cp_gameUiLayer.gameObject.transform.Find("spTime").GetComponent<UILabel>();
@@ -1509,9 +1509,9 @@ public class GameManager : MonoBehaviour
         isCountDownning = false;
         CancelInvoke("_CountDownLimitTime");
         BBDebug.Log("###############STOP");
-        tk2dSpriteAnimator sa = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
-        sa.Stop();
-        sa.gameObject.SetActive(false);
+        tk2dSpriteAnimator sandglass = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
+        sandglass.Stop();
+        sandglass.gameObject.SetActive(false);
     }
 
     void _CountDownLimitTime()
@@ -1525,8 +1525,8 @@ public class GameManager : MonoBehaviour
             BBDebug.Log("#######시간초과ㅏㅏ~  Game over");
             isCountDownning = false;
             
-            tk2dSpriteAnimator sa = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
-            sa.gameObject.SetActive(false);
+            tk2dSpriteAnimator sandglass = cp_gameUiLayer.gameObject.transform.Find("Sandglass_anim").GetComponent<tk2dSpriteAnimator>();
+            sandglass.gameObject.SetActive(false);
 
 
 
@@ -2339,10 +2339,10 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            DroneTile dd = cp_myDroneTilesLayer.GetRandomSoldierDroneTile();
-            if (dd != null)
+            DroneTile droneTile = cp_myDroneTilesLayer.GetRandomSoldierDroneTile();
+            if (droneTile != null)
             {
-                SetNoMoveStateMyCharacterAndDrone(dd.teamPos);
+                SetNoMoveStateMyCharacterAndDrone(droneTile.teamPos);
             }
         }
     }

@@ -206,8 +206,8 @@ public class MyCharacterManager : MonoBehaviour {
 
 	public void AppearActivatedSoldierDrones()
 	{
-		string isBossType =  GlobalConfig.IsThisKindOfDrone_IsBoos( cp_gameManager.cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
-		if(isBossType == "WALL")
+		string droneType =  GlobalConfig.IsThisKindOfDrone_IsBoos( cp_gameManager.cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+		if(droneType == "WALL")
 		{
 			return ;
 		}

@@ -176,21 +176,21 @@ public class Tile : MonoBehaviour
 		this.isOpenGateTop		= false;
 		this.isOpenGateBottom	= false;
 
-		string str_powerState1 = string.Empty;
+		string str_zone = string.Empty;
 		if (MyShared.shared().selectedMissionGroupForMissionPlay == GlobalConfig.MissionZoneKindOf.Photon) {
-			str_powerState1 = "photon";
+			str_zone = "photon";
 		}
 		else if (MyShared.shared().selectedMissionGroupForMissionPlay == GlobalConfig.MissionZoneKindOf.Graviton) {
-			str_powerState1 = "graviton";
+			str_zone = "graviton";
 		}
 		else if (MyShared.shared().selectedMissionGroupForMissionPlay == GlobalConfig.MissionZoneKindOf.Gluon) {
-			str_powerState1 = "gluon";
+			str_zone = "gluon";
 		}
 		else if (MyShared.shared().selectedMissionGroupForMissionPlay == GlobalConfig.MissionZoneKindOf.Boson) {
-			str_powerState1 = "boson";
+			str_zone = "boson";
 		}
 		else if (MyShared.shared().selectedMissionGroupForMissionPlay == GlobalConfig.MissionZoneKindOf.DarkSpace) {
-			str_powerState1 = "darkspace";
+			str_zone = "darkspace";
 		}
 		
 
@@ -209,65 +209,65 @@ public class Tile : MonoBehaviour
 		if (kindOf == KindOfTile.Gate2_Bend_BR) {
 			this.isOpenGateBottom	= true;
 			this.isOpenGateRight	= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "004");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "004");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f));
 		}
 		else if (kindOf == KindOfTile.Gate2_Bend_LB) {
 			this.isOpenGateLeft		= true;
 			this.isOpenGateBottom	= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "004");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "004");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 270.0f));
 		}
 		else if (kindOf == KindOfTile.Gate2_Bend_LT) {
 			this.isOpenGateLeft		= true;
 			this.isOpenGateTop		= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "004");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "004");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 180.0f));
 		}
 		else if (kindOf == KindOfTile.Gate2_Bend_RT) {
 			this.isOpenGateRight	= true;
 			this.isOpenGateTop		= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "004");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "004");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 90.0f));
 		}
 		else if (kindOf == KindOfTile.Gate2_BT) {
 			this.isOpenGateBottom	= true;
 			this.isOpenGateTop		= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "001");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "001");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f));
 		}
 		else if (kindOf == KindOfTile.Gate2_LR) {
 			this.isOpenGateLeft		= true;
 			this.isOpenGateRight	= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "001");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "001");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 90.0f));
 		}
 		else if (kindOf == KindOfTile.Gate3_BRT) {
 			this.isOpenGateBottom	= true;
 			this.isOpenGateRight	= true;
 			this.isOpenGateTop		= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "003");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "003");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f));
 		}
 		else if (kindOf == KindOfTile.Gate3_LBR) {
 			this.isOpenGateLeft		= true;
 			this.isOpenGateBottom	= true;
 			this.isOpenGateRight	= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "003");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "003");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 270.0f));
 		}
 		else if (kindOf == KindOfTile.Gate3_LBT) {
 			this.isOpenGateLeft		= true;
 			this.isOpenGateBottom	= true;
 			this.isOpenGateTop		= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "003");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "003");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 180.0f));
 		}
 		else if (kindOf == KindOfTile.Gate3_LRT) {
 			this.isOpenGateLeft		= true;
 			this.isOpenGateRight	= true;
 			this.isOpenGateTop		= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "003");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "003");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 90.0f));
 		}
 		else if (kindOf == KindOfTile.Gate4) {
@@ -275,7 +275,7 @@ public class Tile : MonoBehaviour
 			this.isOpenGateRight	= true;
 			this.isOpenGateTop		= true;
 			this.isOpenGateBottom	= true;
-			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_powerState1 + str_powerStateSp + "002");
+			this.cp_sprite.SetSprite(_tileSet.spriteCollection, str_zone + str_powerStateSp + "002");
 			this.cp_sprite.transform.localRotation			= Quaternion.Euler(new Vector3(0.0f, 0.0f, 180.0f));
 		}
 		else if (kindOf == KindOfTile.NonGate) {
