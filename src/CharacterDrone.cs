@@ -247,7 +247,7 @@ public class CharacterDrone : MonoBehaviour {
             kindOfDroneString = ( (int)this.kindOfDrone - 41 ).ToString ();
         }
 
-        strGradeLevel = ( (int)this.gradeLevel ).ToString ();
+        strGradeLevel = this.gradeLevel.ToString ();
         strMotionType = "rest";
 
         string playAnimationClip = string.Empty;
@@ -314,7 +314,7 @@ public class CharacterDrone : MonoBehaviour {
             kindOfDroneString = ( (int)this.kindOfDrone - 41 ).ToString ();
         }
 
-        strGradeLevel = ( (int)this.gradeLevel ).ToString ();
+        strGradeLevel = this.gradeLevel.ToString ();
         strMotionType = "attack";
 
         string playAnimationClip = string.Empty;

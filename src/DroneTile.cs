@@ -121,8 +121,7 @@ public class DroneTile : MonoBehaviour {
         this.dmg_cnt += 1;
         if (this.dmg_cnt >= this.dmg_turn) { // 스위칭횟수가 특수공격 발동 카운트 이상이면 특수무기 아이콘을 표시한다.
             BBDebug.Log("######## Special Weapon is Ready["+dmg_type+"]. ########");
-			string icon = getSpecialWeaponIconName(dmg_type);
-			sp_specialWeapon.spriteName = icon;
+			sp_specialWeapon.spriteName = getSpecialWeaponIconName(dmg_type);
             swIcon.gameObject.SetActive(true);
         }
 

@@ -253,10 +253,7 @@ public class MyDroneTilesLayer : MonoBehaviour {
         }
 
         // 리더드론이 항상 0번임!!
-        DroneTile resultTile = null;
-        resultTile = notEmptyTiles[UnityEngine.Random.Range(1, notEmptyTiles.Count)];
-        
-        return resultTile;
+        return notEmptyTiles[UnityEngine.Random.Range(1, notEmptyTiles.Count)];
     }
 
     /// <summary>

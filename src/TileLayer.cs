@@ -508,7 +508,7 @@ public class TileLayer : MonoBehaviour
 			while(countOfOneLine > 4)		// 일단 상하단 연결 카운트를 무한대로 만든다
 			{
 				countOfOneLine		= 0;
-				for(int garoIndex = 0; garoIndex < 6; garoIndex++)
+				for(int garoIndex = 0; garoIndex < GlobalConfig.TILESET_GARO_COUNT; garoIndex++)
 				{
 					Tile		tile		= dictOfTiles[new Vector2(garoIndex, seroIndex)];
 					if(tile.kindOf == Tile.KindOfTile.Gate2_BT || tile.kindOf == Tile.KindOfTile.NonGate)
@@ -519,7 +519,7 @@ public class TileLayer : MonoBehaviour
 				//만약 세로(상하단상하단)연결이 4보다 크면 다시 생성하도록 한다
 				if(countOfOneLine > 4)
 				{
-					for(int garoIndex = 0; garoIndex < 6; garoIndex++)
+					for(int garoIndex = 0; garoIndex < GlobalConfig.TILESET_GARO_COUNT; garoIndex++)
 					{
 						Tile		tile		= dictOfTiles[new Vector2(garoIndex, seroIndex)];
 						if(tile.kindOf == Tile.KindOfTile.Gate2_BT || tile.kindOf == Tile.KindOfTile.NonGate)
@@ -645,7 +645,7 @@ public class TileLayer : MonoBehaviour
 			while(countOfOneLine > 4)		// 일단 상하단 연결 카운트를 무한대로 만든다
 			{
 				countOfOneLine		= 0;
-				for(int garoIndex = 0; garoIndex < 6; garoIndex++)
+				for(int garoIndex = 0; garoIndex < GlobalConfig.TILESET_GARO_COUNT; garoIndex++)
 				{
 					Tile		tile		= dictOfTiles[new Vector2(garoIndex, seroIndex)];
 					if(tile.kindOf == Tile.KindOfTile.Gate2_BT || tile.kindOf == Tile.KindOfTile.NonGate)
@@ -656,7 +656,7 @@ public class TileLayer : MonoBehaviour
 				//만약 세로(상하단상하단)연결이 4보다 크면 다시 생성하도록 한다
 				if(countOfOneLine > 4)
 				{
-					for(int garoIndex = 0; garoIndex < 6; garoIndex++)
+					for(int garoIndex = 0; garoIndex < GlobalConfig.TILESET_GARO_COUNT; garoIndex++)
 					{
 						Tile		tile		= dictOfTiles[new Vector2(garoIndex, seroIndex)];
 						if(tile.kindOf == Tile.KindOfTile.Gate2_BT || tile.kindOf == Tile.KindOfTile.NonGate)
@@ -881,7 +881,7 @@ public class TileLayer : MonoBehaviour
 			while(countOfOneLine > 4)		// 일단 상하단 연결 카운트를 무한대로 만든다
 			{
 				countOfOneLine		= 0;
-				for(int garoIndex = 0; garoIndex < 6; garoIndex++)
+				for(int garoIndex = 0; garoIndex < GlobalConfig.TILESET_GARO_COUNT; garoIndex++)
 				{
 					Tile		tile		= dictOfTiles[new Vector2(garoIndex, seroIndex)];
 					if(tile.kindOf == Tile.KindOfTile.Gate2_BT || tile.kindOf == Tile.KindOfTile.NonGate)
@@ -892,7 +892,7 @@ public class TileLayer : MonoBehaviour
 				//만약 세로(상하단상하단)연결이 4보다 크면 다시 생성하도록 한다
 				if(countOfOneLine > 4)
 				{
-					for(int garoIndex = 0; garoIndex < 6; garoIndex++)
+					for(int garoIndex = 0; garoIndex < GlobalConfig.TILESET_GARO_COUNT; garoIndex++)
 					{
 						Tile		tile		= dictOfTiles[new Vector2(garoIndex, seroIndex)];
 						if(tile.kindOf == Tile.KindOfTile.Gate2_BT || tile.kindOf == Tile.KindOfTile.NonGate)
