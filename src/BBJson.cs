@@ -115,8 +115,3 @@ public class BBJson
 		}
 	}
 }
-
-// TopInterfaceLayer 의 using BBBJSON; 용
-namespace BBBJSON
-{
-}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using BBBJSON;
 
 public class TopInterfaceLayer : MonoBehaviour {
 
