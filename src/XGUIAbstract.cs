@@ -5,7 +5,7 @@
 using UnityEngine;
 
 /// <summary>
-/// GUI脊赣府 眠眉窍绰 拘惑努贰胶 
+/// Abstract base class of XGUI.
 /// </summary>
 public abstract class XGUIAbstract
 {
@@ -23,7 +23,7 @@ public abstract class XGUIAbstract
         }
     }
 
-    //FPS 拘弧措
+    //FPS
     protected static float framesPerSecond;
     private static float _timePassed = 0;
     public static float timePassed
