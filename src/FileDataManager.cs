@@ -8,8 +8,6 @@ public class FileDataManager : MonoBehaviour
 {
     public static HttpsManager cp_httpsManager = null;
 
-    private static Action<bool> gb;
-
     #region KEYS
 
     // 드론 정보 리스트
