@@ -52,8 +52,8 @@ public class StorySceneManager : MonoBehaviour
 		{
 			yield return new WaitForSeconds( timeOfNextCut );
 			
-			tk2dSprite cutSprite1 = arrayOfStoryCutSprite[(int)i];
-			tk2dSprite cutSprite2 = arrayOfStoryCutSprite[(int)(i+1)];
+			tk2dSprite cutSprite1 = arrayOfStoryCutSprite[i];
+			tk2dSprite cutSprite2 = arrayOfStoryCutSprite[i+1];
 			BBActionForTime fadeOut = cp_actionManager.BBAction_FadeTo( cutSprite1.gameObject , timeOfFade , 0.0f , 0.0f , BBActionManager.BBActionGraphicType.TOOLKIT_2D );
 			fadeOut.RunAction();
 			
