@@ -178,28 +178,28 @@ public class SchemaFileManager:MonoBehaviour
 		string droneInfoText = string.Empty;
 		GlobalConfig.DroneRaceKindOf raceKindOf = GlobalConfig.DroneRaceKindOf.Photon;
 		
-		if((int)_kindOfDrone >= 1 &&
-		   (int)_kindOfDrone <= 11)
+		if((int)_kindOfDrone >= (int)GlobalConfig.DroneKindOf.Photon1_Lumicact &&
+		   (int)_kindOfDrone <= (int)GlobalConfig.DroneKindOf.Photon11_Leader_Blackbun)
 		{
 			raceKindOf = GlobalConfig.DroneRaceKindOf.Photon;
 		}
-		else if((int)_kindOfDrone >= 12 &&
-				(int)_kindOfDrone <= 21)
+		else if((int)_kindOfDrone >= (int)GlobalConfig.DroneKindOf.Graviton1_MaskedInmates &&
+				(int)_kindOfDrone <= (int)GlobalConfig.DroneKindOf.Graviton10_Leader_Basher)
 		{
 			raceKindOf = GlobalConfig.DroneRaceKindOf.Graviton;
 		}
-		else if((int)_kindOfDrone >= 22 &&
-				(int)_kindOfDrone <= 31)
+		else if((int)_kindOfDrone >= (int)GlobalConfig.DroneKindOf.Gluon1_ToothPick &&
+				(int)_kindOfDrone <= (int)GlobalConfig.DroneKindOf.Gluon10_Leader_Blaster)
 		{
 			raceKindOf = GlobalConfig.DroneRaceKindOf.Gluon;
 		}
-		else if((int)_kindOfDrone >= 32 &&
-				(int)_kindOfDrone <= 41)
+		else if((int)_kindOfDrone >= (int)GlobalConfig.DroneKindOf.Boson1_RhinoCroach &&
+				(int)_kindOfDrone <= (int)GlobalConfig.DroneKindOf.Boson10_LightCroach)
 		{
 			raceKindOf = GlobalConfig.DroneRaceKindOf.Boson;
 		}
-		else if((int)_kindOfDrone >= 42 &&
-				(int)_kindOfDrone <= 51)
+		else if((int)_kindOfDrone >= (int)GlobalConfig.DroneKindOf.DarkSpace1_Eego &&
+				(int)_kindOfDrone <= (int)GlobalConfig.DroneKindOf.DarkSpace10_Leader_Crux)
 		{
 			raceKindOf = GlobalConfig.DroneRaceKindOf.DarkSpace;
 		}
@@ -402,8 +402,8 @@ public class SchemaFileManager:MonoBehaviour
 				returnData.dmg_type = SpecialWeaponValue(nvl(returnDatalv["dmg_type"] as string, "0"));
 				returnData.dmg_turn = Convert.ToInt32(nvl(returnDatalv["dmg_turn"] as string,"0"));
 				returnData.dmg_value = Convert.ToInt32(nvl(returnDatalv["dmg_value"] as string,"0"));
-				if((int)_kindOfDrone >= 42 &&
-						(int)_kindOfDrone <= 51)
+				if((int)_kindOfDrone >= (int)GlobalConfig.DroneKindOf.DarkSpace1_Eego &&
+						(int)_kindOfDrone <= (int)GlobalConfig.DroneKindOf.DarkSpace10_Leader_Crux)
 				{
 					returnData.time = Convert.ToInt32(returnDatalv["cool"]);	
 				}
@@ -815,8 +815,8 @@ public class SchemaFileManager:MonoBehaviour
 						enymyDroneInfo.life = droneInfo.life;
 						enymyDroneInfo.def = droneInfo.def;
 						enymyDroneInfo.dmg = droneInfo.dmg;
-						if((int)enymyDroneInfo.kindOfDrone >= 42 &&
-						   (int)enymyDroneInfo.kindOfDrone <= 51)
+						if((int)enymyDroneInfo.kindOfDrone >= (int)GlobalConfig.DroneKindOf.DarkSpace1_Eego &&
+						   (int)enymyDroneInfo.kindOfDrone <= (int)GlobalConfig.DroneKindOf.DarkSpace10_Leader_Crux)
 						{
 							enymyDroneInfo.time = droneInfo.time;
 							enymyDroneInfo.dmg_turn = droneInfo.dmg_turn;
