@@ -202,8 +202,8 @@ public class DevelopTestLayer : MonoBehaviour {
 		tempPlayerInfo.facebookAccount = "100000000000001";
 		FileDataManager.SetPlayerUserInfoData(tempPlayerInfo);
 		
-		string abc = "[ { \"name\": \"Alex Sample\", \"id\": \"100000000000002\" }]";
-		List<object> tempList = (List<object>)BBJson.Deserialize(abc);
+		string friendsJson = "[ { \"name\": \"Alex Sample\", \"id\": \"100000000000002\" }]";
+		List<object> tempList = (List<object>)BBJson.Deserialize(friendsJson);
 		FileDataManager.SetFacebookFriendsInfos(tempList);
 		
 		cp_lobbySceneManager.cp_topInterfaceLayer.ProfileImageLoadingForFacebook ();
@@ -247,8 +247,8 @@ public class DevelopTestLayer : MonoBehaviour {
 		tempPlayerInfo.facebookAccount = "100000000000002";
 		FileDataManager.SetPlayerUserInfoData(tempPlayerInfo);
 		
-		string abc = "[ { \"name\": \"SAMPLESTUDIO TESTER\", \"id\": \"100000000000001\" }]";
-		List<object> tempList = (List<object>)BBJson.Deserialize(abc);
+		string friendsJson = "[ { \"name\": \"SAMPLESTUDIO TESTER\", \"id\": \"100000000000001\" }]";
+		List<object> tempList = (List<object>)BBJson.Deserialize(friendsJson);
 		FileDataManager.SetFacebookFriendsInfos(tempList);
 		
 		cp_lobbySceneManager.cp_topInterfaceLayer.ProfileImageLoadingForFacebook ();
