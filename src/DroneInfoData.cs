@@ -172,6 +172,5 @@ public class DroneInfoData
 		// Replaces the empty initializer with a fresh random Guid in its 36-character hyphenated
 		// form, five hex groups of 8-4-4-4-12.
 		uuid = Guid.NewGuid().ToString();
-		return;
 	}
 }

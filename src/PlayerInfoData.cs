@@ -122,6 +122,5 @@ public class PlayerInfoData
 	{
 		// The body is empty, so every default comes from the field initializers, unlike
 		// DroneInfoData, whose constructor also assigns a uuid.
-		return;
 	}
 }
