@@ -56,7 +56,7 @@ public class StartLoadingSceneManager : MonoBehaviour
 						playerInfo.usr_token = token;
 						
 						FileDataManager.SetPlayerUserInfoData(playerInfo);
-						cp_sliderOfLoadProgress.sliderValue ++;
+						cp_sliderOfLoadProgress.sliderValue += ADD_LOADINGBAR_AMOUNT_FOR_CREATE_ACCOUNT;
 					}else{
 						BBDebug.Log("계정받기를 실패했다");
 						isFailed = true;
@@ -67,7 +67,7 @@ public class StartLoadingSceneManager : MonoBehaviour
 			);
 		} else { 
 			BBDebug.Log ("계정이 이미있음 ");
-			cp_sliderOfLoadProgress.sliderValue ++;
+			cp_sliderOfLoadProgress.sliderValue += ADD_LOADINGBAR_AMOUNT_FOR_CREATE_ACCOUNT;
 		}
 	
 	}
