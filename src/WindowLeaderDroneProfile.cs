@@ -274,17 +274,17 @@ public class WindowLeaderDroneProfile : MonoBehaviour
 				                                        cp_lobbySceneManager.ChangeLayer(LobbySceneManager.StateOfLayer.MissionLayer);
 				                                        
 				                                        //지정드론 소유시킴 
-				                                        DroneInfoData dd2 
+				                                        DroneInfoData starterDrone 
 				                                        = SchemaFileManager.GetDroneInfoData(GlobalConfig.DroneKindOf.Photon4_Phantom, 
 				                                                                             1,
 				                                                                             0);
 				                                        // The Photon4_Phantom starter is granted after the
 				                                        // layer change, using the same schema lookup
 				                                        // arguments as the leader.
-				                                        FileDataManager.AddNewHaveDrone(dd2);
+				                                        FileDataManager.AddNewHaveDrone(starterDrone);
 				                                        
 				                                        //공격팀을 꾸림
-																						FileDataManager.AttackTeamEdit_AutoEquipDrone_IfEmptyPlace(dd2.uuid);
+																						FileDataManager.AttackTeamEdit_AutoEquipDrone_IfEmptyPlace(starterDrone.uuid);
 
 				                                        // The popup is hidden only at the end of the success
 				                                        // path.

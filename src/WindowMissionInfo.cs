@@ -99,15 +99,15 @@ public class WindowMissionInfo : MonoBehaviour {
 
 		cp_missionLayer.cp_lobbySceneManager.cp_soundManager.effectPopupOpen();
 		
-		int a = 450;
+		int panelY = 450;
 		if(MyShared.shared().is_iPhone5) {
-			a = 500;
+			panelY = 500;
 		}
 		
-		panelMissionInfoOBJ.transform.position = new Vector3(panelMissionInfoOBJ.transform.position.x, a, panelMissionInfoOBJ.transform.position.z);
+		panelMissionInfoOBJ.transform.position = new Vector3(panelMissionInfoOBJ.transform.position.x, panelY, panelMissionInfoOBJ.transform.position.z);
 		panelMissionInfoOBJ.transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
-		BBActionForTime pActionA = cp_actionManager.BBAction_ScaleTo(panelMissionInfoOBJ, 0.4f, 0, new Vector3(1.0f, 1.0f, 1.0f), EaseType.EaseOutBounce);
-		pActionA.RunAction();
+		BBActionForTime action = cp_actionManager.BBAction_ScaleTo(panelMissionInfoOBJ, 0.4f, 0, new Vector3(1.0f, 1.0f, 1.0f), EaseType.EaseOutBounce);
+		action.RunAction();
 	}
 	public void Hide(bool isOccurCloseEvent) {
 		
@@ -231,9 +231,9 @@ public class WindowMissionInfo : MonoBehaviour {
 			
 			
 			Transform trs = panelTr.FindChild("DroneProfileImage");
-			Quaternion qtd = Quaternion.identity;
-			qtd.eulerAngles = new Vector3(0, 0, 0);
-			trs.localRotation = qtd;
+			Quaternion rotation = Quaternion.identity;
+			rotation.eulerAngles = new Vector3(0, 0, 0);
+			trs.localRotation = rotation;
 			trs.localPosition = new Vector3(0,90,-1);
 			trs.localScale = new Vector3(trs.localScale.x * 150 / trs.localScale.y, 150, 0);
 		}
@@ -255,20 +255,20 @@ public class WindowMissionInfo : MonoBehaviour {
 		missionNumber = _missionNumber;
 		isBoss = true;
 		
-		int aType = 1;
+		int grade = 1;
 		if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon) {
-			aType = 1;
+			grade = 1;
 		} else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton) {
-			aType = 2;
+			grade = 2;
 		} else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon) {
-			aType = 2;
+			grade = 2;
 		} else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson) {
-			aType = 3;
+			grade = 3;
 		} else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.DarkSpace) {
-			aType = 4;
+			grade = 4;
 		}
 		
-		cp_atlasBoxManager.SetDroneProfileImage(GlobalConfig.DroneKindOf.DarkSpace10_Leader_Crux, aType, cp_leaderDroneProfileSprite);
+		cp_atlasBoxManager.SetDroneProfileImage(GlobalConfig.DroneKindOf.DarkSpace10_Leader_Crux, grade, cp_leaderDroneProfileSprite);
 		
 		
 		

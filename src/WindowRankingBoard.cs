@@ -42,8 +42,8 @@ public class WindowRankingBoard : MonoBehaviour {
 	public void Show()
 	{
 		if (arrayOfRankingCell.Count != 0) {
-			foreach (RankingCell temp in arrayOfRankingCell) {
-				Destroy(temp.gameObject);
+			foreach (RankingCell cell in arrayOfRankingCell) {
+				Destroy(cell.gameObject);
 			}
 			arrayOfRankingCell.Clear();
 		}

@@ -98,9 +98,9 @@ public class WindowSellPopup : MonoBehaviour
 		// no effect.
 		panelOfSellWindowOBJ.transform.localScale = new Vector3(0.5f,0.5f,1);
 		
-		BBActionForTime action0 = cp_ActionManager.BBAction_ScaleTo(panelOfSellWindowOBJ,		0.4f,	0,	new Vector3(1,1,1),	Holoville.HOTween.EaseType.EaseOutBounce );
+		BBActionForTime action = cp_ActionManager.BBAction_ScaleTo(panelOfSellWindowOBJ,		0.4f,	0,	new Vector3(1,1,1),	Holoville.HOTween.EaseType.EaseOutBounce );
 		
-		action0.RunAction();
+		action.RunAction();
 	}
 	
 	public void Hide()
@@ -155,11 +155,11 @@ public class WindowSellPopup : MonoBehaviour
 				
 								
 				// 소유한 리더드론 리턴
-				System.Collections.Generic.List<DroneInfoData> hl = FileDataManager.GetHaveLeaderDroneInfoAll_FormLeaderDroneData();
+				System.Collections.Generic.List<DroneInfoData> haveLeaderDrones = FileDataManager.GetHaveLeaderDroneInfoAll_FormLeaderDroneData();
 				
-				// hl is fetched after RemoveHaveLeaderDroneDataWithUUID has run, so entry 0 is the
+				// haveLeaderDrones is fetched after RemoveHaveLeaderDroneDataWithUUID has run, so entry 0 is the
 				// first leader drone still owned and becomes the new attack leader.
-				DroneInfoData firstDroneInfoData = hl[0];
+				DroneInfoData firstDroneInfoData = haveLeaderDrones[0];
 				
 				FileDataManager.AttackTeamEdit_EquipLeaderDrone(firstDroneInfoData.uuid,true);
 			}
@@ -171,9 +171,9 @@ public class WindowSellPopup : MonoBehaviour
 				BBDebug.Log("소유한 리더드론중 가장앞에것으로 다시지정해준다");
 				
 				// 소유한 리더드론 리턴
-				System.Collections.Generic.List<DroneInfoData> hl = FileDataManager.GetHaveLeaderDroneInfoAll_FormLeaderDroneData();
+				System.Collections.Generic.List<DroneInfoData> haveLeaderDrones = FileDataManager.GetHaveLeaderDroneInfoAll_FormLeaderDroneData();
 				
-				DroneInfoData firstDroneInfoData = hl[0];
+				DroneInfoData firstDroneInfoData = haveLeaderDrones[0];
 				
 				FileDataManager.DefenseTeamEdit_EquipLeaderDrone(firstDroneInfoData.uuid,true);
 			}
