@@ -45,8 +45,7 @@ public class WindowAchivement : MonoBehaviour {
 		AchivementCheckManager checkManager = GameObject.FindWithTag ("AchivementCheckManager").GetComponent<AchivementCheckManager>();
 		AchivementCheckManager.AchivementData achiveData = checkManager.GetAchivementData ();
 
-		float tempCompleitedRate = ( checkManager.GetCompletedAchiveCount() / 21.0f );
-		cp_sliderOfAchiveCompleRate.sliderValue = tempCompleitedRate;
+		cp_sliderOfAchiveCompleRate.sliderValue = checkManager.GetCompletedAchiveCount() / 21.0f;
 		cp_labelOfCompleteCount.text = checkManager.GetCompletedAchiveCount() + "/21";
 	}
 

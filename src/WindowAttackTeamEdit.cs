@@ -347,11 +347,11 @@ public class WindowAttackTeamEdit : MonoBehaviour
 		
 		// 대장드론 경험치
 		// 디바이스에 저장된 경험치 정보로 출력한다
-		DroneInfoData tempInfo = SchemaFileManager.GetDroneInfoData( selectedLeaderDroneInfoData.kindOfDrone, selectedLeaderDroneInfoData.droneLevel, 0 );
+		DroneInfoData schemaLeaderDroneInfo = SchemaFileManager.GetDroneInfoData( selectedLeaderDroneInfoData.kindOfDrone, selectedLeaderDroneInfoData.droneLevel, 0 );
 		// The float divisor makes the division fractional and the int cast truncates. exp_now 45
 		// with lvup_exp 180 gives 25, shown as Exp 25% with slider 0.25; 199 of 200 gives 99, not
 		// 100.
-		int percent = (int)((float)(selectedLeaderDroneInfoData.exp_now / (float)tempInfo.lvup_exp * 100));
+		int percent = (int)(selectedLeaderDroneInfoData.exp_now / (float)schemaLeaderDroneInfo.lvup_exp * 100);
 		cp_labelOfExpLeaderDrone.text = "Exp " + percent + "%";
 		cp_sliderExpLeaderDrone.sliderValue = (percent/100f);
 		
@@ -362,7 +362,7 @@ public class WindowAttackTeamEdit : MonoBehaviour
 		// no stale value. The same pattern repeats for cards 2 to 5 at indexes 1 to 4.
 		if( card1.isEquiped == true )
 		{
-			int percent1 = (int)((float)(card1.droneData.exp_now / (float)card1.droneData.lvup_exp * 100));
+			int percent1 = (int)(card1.droneData.exp_now / (float)card1.droneData.lvup_exp * 100);
 			cp_labelOfExpDrone1.text = "Exp " + percent1 + "%";
 			cp_sliderExpDrone1.sliderValue = (percent1/100f);
 		}
@@ -376,7 +376,7 @@ public class WindowAttackTeamEdit : MonoBehaviour
 		TeamEditDroneCard card2 = arrayOfTeamEditDroneCards[1];
 		if( card2.isEquiped == true )
 		{
-			int percent2 = (int)((float)(card2.droneData.exp_now / (float)card2.droneData.lvup_exp * 100));
+			int percent2 = (int)(card2.droneData.exp_now / (float)card2.droneData.lvup_exp * 100);
 			cp_labelOfExpDrone2.text = "Exp " + percent2 + "%";
 			cp_sliderExpDrone2.sliderValue = (percent2/100f);
 		}
@@ -391,7 +391,7 @@ public class WindowAttackTeamEdit : MonoBehaviour
 		TeamEditDroneCard card3 = arrayOfTeamEditDroneCards[2];
 		if( card3.isEquiped == true )
 		{
-			int percent3 = (int)((float)(card3.droneData.exp_now / (float)card3.droneData.lvup_exp * 100));
+			int percent3 = (int)(card3.droneData.exp_now / (float)card3.droneData.lvup_exp * 100);
 			cp_labelOfExpDrone3.text = "Exp " + percent3 + "%";
 			cp_sliderExpDrone3.sliderValue = (percent3/100f);
 		}
@@ -407,7 +407,7 @@ public class WindowAttackTeamEdit : MonoBehaviour
 		TeamEditDroneCard card4 = arrayOfTeamEditDroneCards[3];
 		if( card4.isEquiped == true )
 		{
-			int percent4 = (int)((float)(card4.droneData.exp_now / (float)card4.droneData.lvup_exp * 100));
+			int percent4 = (int)(card4.droneData.exp_now / (float)card4.droneData.lvup_exp * 100);
 			cp_labelOfExpDrone4.text = "Exp " + percent4 + "%";
 			cp_sliderExpDrone4.sliderValue = (percent4/100f);
 		}
@@ -422,7 +422,7 @@ public class WindowAttackTeamEdit : MonoBehaviour
 		TeamEditDroneCard card5 = arrayOfTeamEditDroneCards[4];
 		if( card5.isEquiped == true )
 		{
-			int percent5 = (int)((float)(card5.droneData.exp_now / (float)card5.droneData.lvup_exp * 100));
+			int percent5 = (int)(card5.droneData.exp_now / (float)card5.droneData.lvup_exp * 100);
 			cp_labelOfExpDrone5.text = "Exp " + percent5 + "%";
 			cp_sliderExpDrone5.sliderValue = (percent5/100f);
 		}
