@@ -153,7 +153,7 @@ public class WindowBuyDrone : MonoBehaviour {
         else if (cp_droneCard.droneData.kindOfRace == GlobalConfig.DroneRaceKindOf.Graviton) {
             cp_raceTypeMarkIcon.spriteName = "graviton_mark_icon";
             goldIconOBJ.SetActive(true);
-            _goldIcon.spriteName = @battery;
+            _goldIcon.spriteName = battery;
         }
         else if (cp_droneCard.droneData.kindOfRace == GlobalConfig.DroneRaceKindOf.Gluon) {
             cp_raceTypeMarkIcon.spriteName = "gluon_mark_icon";
