@@ -96,10 +96,10 @@ public class WindowBuyBoost : MonoBehaviour {
 			panelBuyBoostOBJ.transform.localPosition = originalPos;
 			
 			// 흔들림 연출
-			BBActionForTime _BBAction_RotLeft = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(15f, 0f, 0f));
-			BBActionForTime _BBAction_RotRight = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(-15f, 0f, 0f));
+			BBActionForTime _BBAction_MoveRight = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(15f, 0f, 0f));
+			BBActionForTime _BBAction_MoveLeft = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(-15f, 0f, 0f));
 			
-			BBActionSequence _BBAction_Shaking = cp_ActionManager.BBAction_Sequence (new BBActionForTime[]{_BBAction_RotLeft, _BBAction_RotRight});
+			BBActionSequence _BBAction_Shaking = cp_ActionManager.BBAction_Sequence (new BBActionForTime[]{_BBAction_MoveRight, _BBAction_MoveLeft});
 			
 			_BBAction_Shaking.SetLoopCount (4);
 			
@@ -131,10 +131,10 @@ public class WindowBuyBoost : MonoBehaviour {
 			panelBuyBoostOBJ.transform.localPosition = originalPos;
 			
 			// 흔들림 연출
-			BBActionForTime _BBAction_RotLeft = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(15f, 0f, 0f));
-			BBActionForTime _BBAction_RotRight = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(-15f, 0f, 0f));
+			BBActionForTime _BBAction_MoveRight = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(15f, 0f, 0f));
+			BBActionForTime _BBAction_MoveLeft = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(-15f, 0f, 0f));
 			
-			BBActionSequence _BBAction_Shaking = cp_ActionManager.BBAction_Sequence (new BBActionForTime[]{_BBAction_RotLeft, _BBAction_RotRight});
+			BBActionSequence _BBAction_Shaking = cp_ActionManager.BBAction_Sequence (new BBActionForTime[]{_BBAction_MoveRight, _BBAction_MoveLeft});
 			
 			_BBAction_Shaking.SetLoopCount (4);
 			
@@ -166,10 +166,10 @@ public class WindowBuyBoost : MonoBehaviour {
 			panelBuyBoostOBJ.transform.localPosition = originalPos;
 			
 			// 흔들림 연출
-			BBActionForTime _BBAction_RotLeft = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(15f, 0f, 0f));
-			BBActionForTime _BBAction_RotRight = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(-15f, 0f, 0f));
+			BBActionForTime _BBAction_MoveRight = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(15f, 0f, 0f));
+			BBActionForTime _BBAction_MoveLeft = cp_ActionManager.BBAction_MoveBy (panelBuyBoostOBJ, 0.01f, 0f, new Vector3(-15f, 0f, 0f));
 			
-			BBActionSequence _BBAction_Shaking = cp_ActionManager.BBAction_Sequence (new BBActionForTime[]{_BBAction_RotLeft, _BBAction_RotRight});
+			BBActionSequence _BBAction_Shaking = cp_ActionManager.BBAction_Sequence (new BBActionForTime[]{_BBAction_MoveRight, _BBAction_MoveLeft});
 			
 			_BBAction_Shaking.SetLoopCount (4);
 			
