@@ -65,7 +65,7 @@ public class EnymyCharacterManager : MonoBehaviour {
             enymyDroneInfoSchema.displayname = SchemaFileManager.GetDroneInfoData(pvpUserInfo.leaderDrone_drn_id, pvpUserInfo.leaderDrone_gradeLevel, 0).displayName;
             enymyDroneInfoSchema.time = 9;     // 대전 상대도 일반 드론처럼 9초 제한
 
-            droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(enymyDroneInfoSchema.kindOfDrone);
+            droneType = GlobalConfig.GetDroneType(enymyDroneInfoSchema.kindOfDrone);
             cp_enymyDrone.SetDroneCharacter(enymyDroneInfoSchema.kindOfDrone,
                                             enymyDroneInfoSchema.char_level,
                                             CharacterDrone.CharacterType.LeaderDrone,
@@ -79,7 +79,7 @@ public class EnymyCharacterManager : MonoBehaviour {
             enymyDroneInfoSchema = missionInfoData.arrayOfEnymyDroneInfo[_stage-1];
 
             // Will be seted this character is boss or just drone character. 
-            droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(enymyDroneInfoSchema.kindOfDrone);
+            droneType = GlobalConfig.GetDroneType(enymyDroneInfoSchema.kindOfDrone);
 
             if (droneType == "BOSS")
             {

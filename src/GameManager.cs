@@ -611,7 +611,7 @@ public class GameManager : MonoBehaviour
         BBDebug.Log(" ##### maxLimitTime = "+ maxLimitTime);
         isPlaying = true;
 
-        string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+        string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
         if (droneType.Equals("WALL"))
         {
             //일반드론 or 보스드론 시간
@@ -838,7 +838,7 @@ public class GameManager : MonoBehaviour
 
         }
 
-        string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+        string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
         if (droneType.Equals("WALL"))
         {
             cp_gameTopDisplayLayer.ChangeOfWarFiledMode(WarFiled.ModeOfDisplay.Puzzle, false);
@@ -868,7 +868,7 @@ public class GameManager : MonoBehaviour
         //아니꼽게버틴다면 적에게 공격하여 데미지를 입힌다.
 
         //적 적이 몬스터 드론이나 보스인지, 방어류 벽 드론인지 체크
-        string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+        string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
         bool isAttackSuccess = true;
         bool isActivateCritical = false;
 
@@ -1138,7 +1138,7 @@ public class GameManager : MonoBehaviour
         cp_windowManagerForGameScene.cp_selectSpecialWpnWnd.Show();
 
         //석삼족오 예외처리
-        string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+        string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
         if (droneType.Equals("WALL"))
         {
             StartCoroutine(ChangeTurn_MyTurn_Tile_NormalControlling());
@@ -1435,7 +1435,7 @@ public class GameManager : MonoBehaviour
     {
         stateOfTurn = StateOfTurn.TimeOut;
 
-        string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+        string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
         if (droneType.Equals("WALL"))
         {
             cp_gameTopDisplayLayer.ChangeOfWarFiledMode(WarFiled.ModeOfDisplay.Puzzle, false);
@@ -1530,7 +1530,7 @@ public class GameManager : MonoBehaviour
 
 
 
-            string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+            string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
             //wall일 경우 game over
             if (droneType.Equals("WALL"))
             {
@@ -2368,7 +2368,7 @@ public class GameManager : MonoBehaviour
 
         cp_enymyCharacterManager.enymyDroneInfoSchema.dmg -= _value;
 
-        string droneType = GlobalConfig.IsThisKindOfDrone_IsBoos(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+        string droneType = GlobalConfig.GetDroneType(cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
         if (droneType.Equals("WALL") == false)
         {
             tk2dSpriteAnimator enemyChangeDmgEffect = cp_gameUiLayer.transform.FindChild("PanelEnergyAndDefBar").FindChild("EnymyEnergyDefBar").FindChild("EffectChangeDmg").GetComponent<tk2dSpriteAnimator>();

@@ -137,7 +137,7 @@ public class GlobalConfig : MonoBehaviour {
 	/// Boson10_LightCroach, return BOSS, the three towers return WALL, and everything else, None
 	/// included, returns DRONE.
 	/// </summary>
-	public static string IsThisKindOfDrone_IsBoos(DroneKindOf _droneKindOf) {
+	public static string GetDroneType(DroneKindOf _droneKindOf) {
 		
 		if( _droneKindOf == DroneKindOf.Photon10_Leader_Magnone ||
 			_droneKindOf == DroneKindOf.Photon11_Leader_Blackbun ||

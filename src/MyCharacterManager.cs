@@ -206,7 +206,7 @@ public class MyCharacterManager : MonoBehaviour {
 
 	public void AppearActivatedSoldierDrones()
 	{
-		string droneType =  GlobalConfig.IsThisKindOfDrone_IsBoos( cp_gameManager.cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
+		string droneType =  GlobalConfig.GetDroneType( cp_gameManager.cp_enymyCharacterManager.enymyDroneInfoSchema.kindOfDrone);
 		if(droneType == "WALL")
 		{
 			return ;

@@ -187,9 +187,9 @@ public class RulesTests : GameTest
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.DarkSpace, GlobalConfig.GetRaceKindOf(Kind.DarkSpace12_Middle_Tower));
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.DarkSpace, GlobalConfig.GetRaceKindOf(Kind.DarkSpace13_High_Tower));
 		Assert.Equal(GlobalConfig.DroneRaceKindOf.None, GlobalConfig.GetRaceKindOf(Kind.None));
-		Assert.Equal("BOSS", GlobalConfig.IsThisKindOfDrone_IsBoos(Kind.Boson10_LightCroach));
-		Assert.Equal("DRONE", GlobalConfig.IsThisKindOfDrone_IsBoos(Kind.Boson9_SubLeader_MinoT));
-		Assert.Equal("WALL", GlobalConfig.IsThisKindOfDrone_IsBoos(Kind.DarkSpace13_High_Tower));
+		Assert.Equal("BOSS", GlobalConfig.GetDroneType(Kind.Boson10_LightCroach));
+		Assert.Equal("DRONE", GlobalConfig.GetDroneType(Kind.Boson9_SubLeader_MinoT));
+		Assert.Equal("WALL", GlobalConfig.GetDroneType(Kind.DarkSpace13_High_Tower));
 	}
 
 	[Fact]
