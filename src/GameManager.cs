@@ -1420,7 +1420,7 @@ public class GameManager : MonoBehaviour
                 cp_windowManagerForGameScene.cp_selectSpecialWpnWnd.Hide();
             }
 
-            //复归回归我的回合
+            //내 턴으로 복귀
             StartCoroutine(ChangeTurn_MyTurn_Tile_NormalControlling());
             //필살기 선택창 destory시켜 버리기
             cp_windowManagerForGameScene.cp_selectSpecialWpnWnd.Hide();
