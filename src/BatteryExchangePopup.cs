@@ -120,7 +120,7 @@ public class BatteryExchangePopup : MonoBehaviour {
 			cp_labelOfBatteryCount.text	= amountOfExchangeBattery.ToString();
 
 			//화살표가 빨리깜박거려준다
-			cp_ActionManager.CompleteAction((object)arrowCountOBJ);
+			cp_ActionManager.CompleteAction(arrowCountOBJ);
 			BBActionForTime fadeaction1 = cp_ActionManager.BBAction_MoveBy(arrowCountOBJ, 0.05f, 0.0f, new Vector3(-20, 0, 0));
 			// Yoyo over two loops sends the arrow 20 units left and back to where it began.
 			fadeaction1.loopCount = 2;

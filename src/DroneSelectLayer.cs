@@ -12,11 +12,6 @@ public class DroneSelectLayer : MonoBehaviour {
 	SoundManager		cp_soundManager;
 	
 
-	public DroneSelectLayer ()
-	{
-
-	}
-
 	void Awake ()
 	{
 		// Requires an object tagged SoundManager in the scene; if none exists, FindWithTag returns
@@ -53,27 +48,27 @@ public class DroneSelectLayer : MonoBehaviour {
 		cp_soundManager.effectButtonClick ();
 		cp_windowLeaderDroneProfile.Show ();
 		// The window is shown before it is initialised with the chosen kind.
-		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (global::GlobalConfig.DroneKindOf.Photon10_Leader_Magnone);
+		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (GlobalConfig.DroneKindOf.Photon10_Leader_Magnone);
 	}
 	
 	public void PushedBoson ()
 	{
 		cp_soundManager.effectButtonClick ();
 		cp_windowLeaderDroneProfile.Show ();
-		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (global::GlobalConfig.DroneKindOf.Boson10_LightCroach);
+		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (GlobalConfig.DroneKindOf.Boson10_LightCroach);
 	}
 
 	public void PushedGluon ()
 	{
 		cp_soundManager.effectButtonClick ();
 		cp_windowLeaderDroneProfile.Show ();
-		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (global::GlobalConfig.DroneKindOf.Gluon10_Leader_Blaster);
+		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (GlobalConfig.DroneKindOf.Gluon10_Leader_Blaster);
 	}
 	
 	public void PushedGraviton ()
 	{
 		cp_soundManager.effectButtonClick ();
 		cp_windowLeaderDroneProfile.Show ();
-		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (global::GlobalConfig.DroneKindOf.Graviton10_Leader_Basher);
+		cp_windowLeaderDroneProfile.InitLeaderDroneProfileWindow (GlobalConfig.DroneKindOf.Graviton10_Leader_Basher);
 	}
 }

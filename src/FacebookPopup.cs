@@ -57,8 +57,6 @@ public class FacebookPopup : MonoBehaviour
 				// clears them all.
 				Invoke("_Invoke_NoResponseIn5Sec", 5);//5.0f
 			}
-
-			return;
 		}
 	}
 
@@ -73,14 +71,12 @@ public class FacebookPopup : MonoBehaviour
 		// results that arrive after Hide deactivates the object are not handled.
 		this.cp_facebookManager.LoginSuccess += this.Event_LoginSuccess;
 		this.cp_facebookManager.LoginFail += this.Event_LoginFail;
-		return;
 	}
 
 	private void OnDisable()
 	{
 		this.cp_facebookManager.LoginSuccess -= this.Event_LoginSuccess;
 		this.cp_facebookManager.LoginFail -= this.Event_LoginFail;
-		return;
 	}
 
 	//Instance Function Area
@@ -88,7 +84,6 @@ public class FacebookPopup : MonoBehaviour
 	private void Awake()
 	{
 		this.cp_ActionManager = BBActionManager.shared();
-		return;
 	}
 	
 	// Use this for initialization
@@ -100,13 +95,11 @@ public class FacebookPopup : MonoBehaviour
 
 		// 페이스북 로그인 버튼을 보여준다.
 		this.connectButtonOBJ.SetActive(true);
-		return;
 	}
 	
 	//Update is called once per frame
 	private void Update()
 	{
-		return;
 	}
 
 	//popup window showing
@@ -121,7 +114,6 @@ public class FacebookPopup : MonoBehaviour
 		this.popupWindowObj.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 		BBActionForTime scaleTo = this.cp_ActionManager.BBAction_ScaleTo(this.popupWindowObj, 0.4f, 0.0f, new Vector3(1f, 1f, 1), Holoville.HOTween.EaseType.EaseOutBounce);
 		scaleTo.RunAction();
-		return;
 	}
 
 	//popup window hiding
@@ -135,7 +127,6 @@ public class FacebookPopup : MonoBehaviour
 		}
 		
 		this.gameObject.SetActive(false);
-		return;
 	}
 
 	//Event LoginButton
@@ -153,7 +144,6 @@ public class FacebookPopup : MonoBehaviour
 		this.loadingLoginOBJ.SetActive(true);
 		// The button stays hidden until a failure path shows it again.
 		this.connectButtonOBJ.SetActive(false);
-		return;
 	}
 
 	//Event Close Button
@@ -161,7 +151,6 @@ public class FacebookPopup : MonoBehaviour
 	{
 		this.cp_popupLayer.cp_lobbySceneManager.cp_soundManager.effectButtonClick();
 		this.Hide();
-		return;
 	}
 
 	//when Login Success Event
@@ -213,10 +202,7 @@ public class FacebookPopup : MonoBehaviour
 
 				this.Hide();
 			}
-			return;
 		});
-
-		return;
 	}
 
 	//when Login fail Event
@@ -232,6 +218,5 @@ public class FacebookPopup : MonoBehaviour
 		this.connectButtonOBJ.SetActive(true);
 		BBUtilManager.ShowToastMessage(TextLocalManager.GetText("ServerWorkFail"));
 		BBUtilManager.EndLoadingBlocking();
-		return;
 	}
 }
