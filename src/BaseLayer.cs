@@ -64,7 +64,7 @@ public class BaseLayer : MonoBehaviour
 		{
 			if (MyShared.shared().is_iPhone5)
 			{
-				this.transform.gameObject.transform.Translate(new Vector3(0, 62, 0));
+				this.transform.Translate(new Vector3(0, 62, 0));
 			}
 		}
 
@@ -117,8 +117,7 @@ public class BaseLayer : MonoBehaviour
         int createCardCount = haveDroneInfoAll.Count;
         BBDebug.Log("소유하고있는 일반드론의 갯수 :" + createCardCount);
 
-		int createPageCount = 1;
-		createPageCount = (createCardCount - 1)/8 + 1;
+		int createPageCount = (createCardCount - 1)/8 + 1;
 		BBDebug.Log("생성할 페이지갯수 :" + createPageCount);
         
 		for (int i = 0; i < createPageCount; i++)

@@ -84,7 +84,7 @@ public class LobbySceneManager : MonoBehaviour
 	{
 		if( Application.platform == RuntimePlatform.Android )
 		{
-			GameObject blackEdge = Instantiate( prefab_BlackEdgesForAndorid ) as GameObject;
+			Instantiate( prefab_BlackEdgesForAndorid );
 		}
 
 		cp_soundManager.backMusicMainPlay();

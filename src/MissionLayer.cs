@@ -279,30 +279,30 @@ public class MissionLayer : MonoBehaviour {
 			PlayerInfoData currentUserInfoData = FileDataManager.GetPlayerUserInfoData();
 			bool isDisableSpaIcon = false;
 			
-			string pathOfResource = string .Empty;
+			string pathOfResource = string.Empty;
 			if( stateOfMissionLayer ==  StateOfMissionLayer.Photon_Zoomin )
 			{
-				pathOfResource = string.Format("Prefabs/MissionIsland/MissionListBigIsland_Photon(@)");
+				pathOfResource = "Prefabs/MissionIsland/MissionListBigIsland_Photon(@)";
 				isDisableSpaIcon = IsFinished( currentUserInfoData.progressMissionNumber, currentUserInfoData.progressMissionGroupNumber, "PHOTON");
 			}
 			else if(stateOfMissionLayer ==  StateOfMissionLayer.Graviton_Zoomin)
 			{
-				pathOfResource = string.Format("Prefabs/MissionIsland/MissionListBigIsland_Graviton(@)");	
+				pathOfResource = "Prefabs/MissionIsland/MissionListBigIsland_Graviton(@)";	
 				isDisableSpaIcon = IsFinished( currentUserInfoData.progressMissionNumber, currentUserInfoData.progressMissionGroupNumber, "GRAVITON");
 			}
 			else if(stateOfMissionLayer ==  StateOfMissionLayer.Gluon_Zoomin)
 			{
-				pathOfResource = string.Format("Prefabs/MissionIsland/MissionListBigIsland_Gluon(@)");
+				pathOfResource = "Prefabs/MissionIsland/MissionListBigIsland_Gluon(@)";
 				isDisableSpaIcon = IsFinished( currentUserInfoData.progressMissionNumber, currentUserInfoData.progressMissionGroupNumber, "GLUON");
 			}
 			else if(stateOfMissionLayer ==  StateOfMissionLayer.Bosson_Zoomin)
 			{
-				pathOfResource = string.Format("Prefabs/MissionIsland/MissionListBigIsland_Boson(@)");
+				pathOfResource = "Prefabs/MissionIsland/MissionListBigIsland_Boson(@)";
 				isDisableSpaIcon = IsFinished( currentUserInfoData.progressMissionNumber, currentUserInfoData.progressMissionGroupNumber, "BOSON");
 			}
 			else if(stateOfMissionLayer ==  StateOfMissionLayer.DarkSpace_Zoomin)
 			{
-				pathOfResource = string.Format("Prefabs/MissionIsland/MissionListBigIsland_DarkSpace(@)");	
+				pathOfResource = "Prefabs/MissionIsland/MissionListBigIsland_DarkSpace(@)";	
 				isDisableSpaIcon = IsFinished( currentUserInfoData.progressMissionNumber, currentUserInfoData.progressMissionGroupNumber, "DARKSPACE");
 			}
 			

@@ -71,8 +71,7 @@ public class MissionList : MonoBehaviour
 		int numStarPoint = 0;
 		
 		int kind = (int)_kindOfMissionZone;
-		int mission = _missionNumber;
-		switch(mission)
+		switch(_missionNumber)
 		{
 		case 1:
 			if(kind == 1)

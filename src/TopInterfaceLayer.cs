@@ -71,8 +71,7 @@ public class TopInterfaceLayer : MonoBehaviour {
 		int _haveOilCounts = GetOilCount();
 		BBDebug.Log("Have Oil Count:" + _haveOilCounts);
 		for(int i=0; i<_haveOilCounts; i++){
-			GameObject tmpObj = arrayOfOilSpriteObj[i];
-			tmpObj.SetActive(true);
+			arrayOfOilSpriteObj[i].SetActive(true);
 
 		}
 		
@@ -268,14 +267,12 @@ public class TopInterfaceLayer : MonoBehaviour {
 		
 		//보유한 오일의 갯수를 로드해서 뿌려준다.
 		for(int i=0; i<arrayOfOilSpriteObj.Length; i++){
-			GameObject tmpObj = arrayOfOilSpriteObj[i];
-			tmpObj.SetActive(false);
+			arrayOfOilSpriteObj[i].SetActive(false);
 		}
 		
 		//보유한 오일의 갯수를 로드해서 뿌려준다.
 		for(int i=0; i<_haveOilForCheck; i++){
-			GameObject tmpObj = arrayOfOilSpriteObj[i];
-			tmpObj.SetActive(true);
+			arrayOfOilSpriteObj[i].SetActive(true);
 		}
 		
 		return isFull;
@@ -296,14 +293,12 @@ public class TopInterfaceLayer : MonoBehaviour {
 		
 		//보유한 오일의 갯수를 로드해서 뿌려준다.
 		for(int i=0; i<arrayOfOilSpriteObj.Length; i++){
-			GameObject tmpObj = arrayOfOilSpriteObj[i];
-			tmpObj.SetActive(false);
+			arrayOfOilSpriteObj[i].SetActive(false);
 		}
 		
 		//보유한 오일의 갯수를 로드해서 뿌려준다.
 		for(int i=0; i<_haveOilCounts; i++){
-			GameObject tmpObj = arrayOfOilSpriteObj[i];
-			tmpObj.SetActive(true);
+			arrayOfOilSpriteObj[i].SetActive(true);
 		}
 		
 		
