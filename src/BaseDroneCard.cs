@@ -60,12 +60,12 @@ public class BaseDroneCard : MonoBehaviour
 		buttonOfSellOBJ.SetActive(true);
 		
 		//---------------------------------------------------------
-		GameObject cl_atlasBoxManager = GameObject.FindGameObjectWithTag("AtlasBoxManager");
-		AtlasBoxManager cs_atlasBoxManager = cl_atlasBoxManager.GetComponent<AtlasBoxManager>();
+		GameObject atlasBoxManagerOBJ = GameObject.FindGameObjectWithTag("AtlasBoxManager");
+		AtlasBoxManager atlasBoxManager = atlasBoxManagerOBJ.GetComponent<AtlasBoxManager>();
 		
 		uuid = _droneDataInfo.uuid;
 
-		cs_atlasBoxManager.SetDroneProfileImage( kindOfDrone, _droneDataInfo.droneLevel, cp_profileSprite);
+		atlasBoxManager.SetDroneProfileImage( kindOfDrone, _droneDataInfo.droneLevel, cp_profileSprite);
 		
 		if (_droneDataInfo.exp_now >= _droneDataInfo.lvup_exp && !FileDataManager.IsLastGradeLevel(_droneDataInfo)) // 마지막 레벨이 아닐경우만..
 		{

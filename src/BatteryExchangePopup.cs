@@ -121,11 +121,11 @@ public class BatteryExchangePopup : MonoBehaviour {
 
 			//화살표가 빨리깜박거려준다
 			cp_ActionManager.CompleteAction(arrowCountOBJ);
-			BBActionForTime fadeaction1 = cp_ActionManager.BBAction_MoveBy(arrowCountOBJ, 0.05f, 0.0f, new Vector3(-20, 0, 0));
+			BBActionForTime arrowMoveAction = cp_ActionManager.BBAction_MoveBy(arrowCountOBJ, 0.05f, 0.0f, new Vector3(-20, 0, 0));
 			// Yoyo over two loops sends the arrow 20 units left and back to where it began.
-			fadeaction1.loopCount = 2;
-			fadeaction1.SetLoopType(LoopType.Yoyo);
-			fadeaction1.RunAction();
+			arrowMoveAction.loopCount = 2;
+			arrowMoveAction.SetLoopType(LoopType.Yoyo);
+			arrowMoveAction.RunAction();
 		}
 	}
 	//확인 버튼

@@ -51,11 +51,11 @@ public class LeaderDroneCard : UnityEngine.MonoBehaviour
 	#region 카드정보설정
 	public void InitLeaderDroneCard (DroneInfoData _leaderDroneData)
 	{
-		AtlasBoxManager c_atlasBoxManager = UnityEngine.GameObject.FindGameObjectWithTag ("AtlasBoxManager").GetComponent<AtlasBoxManager> ();
+		AtlasBoxManager atlasBoxManager = UnityEngine.GameObject.FindGameObjectWithTag ("AtlasBoxManager").GetComponent<AtlasBoxManager> ();
 		
 		leaderDroneData = _leaderDroneData;
 		kindOfDrone = leaderDroneData.kindOfDrone;
-		c_atlasBoxManager.SetDroneProfileImage (leaderDroneData.kindOfDrone, leaderDroneData.droneLevel, cp_profileSprite);
+		atlasBoxManager.SetDroneProfileImage (leaderDroneData.kindOfDrone, leaderDroneData.droneLevel, cp_profileSprite);
 		price = GlobalConfig.STORE_LEADER_BATTERY_VALUE;
 		cp_labelOfPrice.text = price.ToString ();
 	}

@@ -103,13 +103,13 @@ public class LobbySceneManager : MonoBehaviour
 			BBDebug.Log("유저가 사용하게될 리더드론이 선택되어있지 않다");
 			
 			//리더드론이 한마리도 없다. 테스팅을 위해 test 블랙분 한마리 주려한다
-			DroneInfoData blackAcion01 = SchemaFileManager.GetDroneInfoData(  GlobalConfig.DroneKindOf.Photon11_Leader_Blackbun, 1, 0 );
-			FileDataManager.AddNewHaveLeaderDrone( blackAcion01 );
-			FileDataManager.AttackTeamEdit_EquipLeaderDrone( blackAcion01.uuid, true );
+			DroneInfoData blackbunLeaderDrone = SchemaFileManager.GetDroneInfoData(  GlobalConfig.DroneKindOf.Photon11_Leader_Blackbun, 1, 0 );
+			FileDataManager.AddNewHaveLeaderDrone( blackbunLeaderDrone );
+			FileDataManager.AttackTeamEdit_EquipLeaderDrone( blackbunLeaderDrone.uuid, true );
 			
-			DroneInfoData yady = SchemaFileManager.GetDroneInfoData(  GlobalConfig.DroneKindOf.Photon4_Phantom, 1, 0 );
-			FileDataManager.AddNewHaveDrone( yady );
-			FileDataManager.AttackTeamEdit_AutoEquipDrone_IfEmptyPlace( yady.uuid );
+			DroneInfoData phantomDrone = SchemaFileManager.GetDroneInfoData(  GlobalConfig.DroneKindOf.Photon4_Phantom, 1, 0 );
+			FileDataManager.AddNewHaveDrone( phantomDrone );
+			FileDataManager.AttackTeamEdit_AutoEquipDrone_IfEmptyPlace( phantomDrone.uuid );
 		}
 		else 
 		{

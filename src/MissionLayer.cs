@@ -334,14 +334,14 @@ public class MissionLayer : MonoBehaviour {
 			
 			// SettingMissionList runs before Show, so the island appears with its missions already
 			// filled in.
-			MissionListBigIsland temp =  instantiatedObject.GetComponent<MissionListBigIsland>();
-			cp_CurrentShowingMissionListIsland = temp;
-			temp.SettingMissionList();
+			MissionListBigIsland missionListIsland =  instantiatedObject.GetComponent<MissionListBigIsland>();
+			cp_CurrentShowingMissionListIsland = missionListIsland;
+			missionListIsland.SettingMissionList();
 			
 			
 			
 			
-			temp.Show(isWithAnimation);
+			missionListIsland.Show(isWithAnimation);
 
 			
 			DownMoveMissionZone(isWithAnimation);   
@@ -356,11 +356,11 @@ public class MissionLayer : MonoBehaviour {
 	/// for PHOTON and GRAVITON and false for GLUON. DARKSPACE needs group 5 and mission 10
 	/// together, and any other marker string returns false.
 	/// </summary>
-	bool IsFinished( int currentMission, int currentGroup, string maker)
+	bool IsFinished( int currentMission, int currentGroup, string marker)
 	{
 		bool isFinsh = false;
 		
-		if( maker == "PHOTON" )
+		if( marker == "PHOTON" )
 		{
 			// current_group 이 2 이상이면 true
 			if( currentGroup >= 2 )
@@ -379,7 +379,7 @@ public class MissionLayer : MonoBehaviour {
 				isFinsh = false;
 			}
 		}
-		else if( maker == "GRAVITON" )
+		else if( marker == "GRAVITON" )
 		{
 			// current_group 이 3 이상이면 true
 			if( currentGroup >= 3 )
@@ -400,7 +400,7 @@ public class MissionLayer : MonoBehaviour {
 				
 			}
 		}
-		else if( maker == "GLUON" )
+		else if( marker == "GLUON" )
 		{
 			// current_group 이 4 이상이면 true
 			if( currentGroup >= 4 )
@@ -421,7 +421,7 @@ public class MissionLayer : MonoBehaviour {
 				
 			}
 		}
-		else if( maker == "BOSON" )
+		else if( marker == "BOSON" )
 		{
 			// current_group 이 5 이상이면 true
 			if( currentGroup >= 5 )
@@ -442,7 +442,7 @@ public class MissionLayer : MonoBehaviour {
 				
 			}
 		}
-		else if( maker == "DARKSPACE" )
+		else if( marker == "DARKSPACE" )
 		{
 			// current_group 이 5이고 current_mission 이 10 이면 다 깬것이므로..
 			if( currentGroup == 5 && currentMission == 10 )

@@ -131,8 +131,8 @@ public class SelectLeaderCard : MonoBehaviour {
 		GameObject lobbySceneOBJ = GameObject.FindGameObjectWithTag("LobbySceneManager");
 		if ( lobbySceneOBJ != null )
 		{
-			LobbySceneManager lobbySceneCompo = lobbySceneOBJ.GetComponent<LobbySceneManager>();
-			lobbySceneCompo.ChangeLayer (
+			LobbySceneManager lobbySceneManager = lobbySceneOBJ.GetComponent<LobbySceneManager>();
+			lobbySceneManager.ChangeLayer (
 				LobbySceneManager.StateOfLayer.StoreLayer
 				);
 		}

@@ -13,8 +13,8 @@ public class TeamDroneCard : MonoBehaviour {
 
 	void Awake () 
 	{
-		GameObject cp_gameObject = GameObject.FindGameObjectWithTag("AtlasBoxManager");
-		cp_atlasBoxManager = 	cp_gameObject.GetComponent< AtlasBoxManager >();
+		GameObject atlasBoxManagerOBJ = GameObject.FindGameObjectWithTag("AtlasBoxManager");
+		cp_atlasBoxManager = 	atlasBoxManagerOBJ.GetComponent< AtlasBoxManager >();
 
 		ng_specialWeaponIcon = gameObject.transform.FindChild( "ng_specialWeapon" ).GetComponent< UISprite > ();
 	}

@@ -29,10 +29,10 @@ public class TeamEditDroneCard : MonoBehaviour
 	
 	void Awake () 
 	{
-		GameObject cp_gameObject = GameObject.FindGameObjectWithTag("AtlasBoxManager");
-		if( cp_gameObject != null )
+		GameObject atlasBoxManagerOBJ = GameObject.FindGameObjectWithTag("AtlasBoxManager");
+		if( atlasBoxManagerOBJ != null )
 		{
-			cp_AtlasBoxManager = cp_gameObject.GetComponent< AtlasBoxManager >();
+			cp_AtlasBoxManager = atlasBoxManagerOBJ.GetComponent< AtlasBoxManager >();
 		}
 		
 		cp_actionManager = BBActionManager.shared ();
@@ -42,9 +42,9 @@ public class TeamEditDroneCard : MonoBehaviour
 	
 	void Start()
 	{
-		GoogleAnalyticsManager goo_analys = GameObject.FindWithTag( "googleanalytics" ).GetComponent<GoogleAnalyticsManager>();
+		GoogleAnalyticsManager googleAnalyticsManager = GameObject.FindWithTag( "googleanalytics" ).GetComponent<GoogleAnalyticsManager>();
 	
-		goo_analys.RunGoogleAnalytics(" TeamEdit ");
+		googleAnalyticsManager.RunGoogleAnalytics(" TeamEdit ");
 	}
 	
 	void Update () 
