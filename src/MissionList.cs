@@ -70,23 +70,22 @@ public class MissionList : MonoBehaviour
 	{
 		int numStarPoint = 0;
 		
-		int kind = (int)_kindOfMissionZone;
 		switch(_missionNumber)
 		{
 		case 1:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_1;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_1;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_1;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_1;
 			}
@@ -96,19 +95,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 2:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_2;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_2;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_2;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_2;
 			}
@@ -118,19 +117,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 3:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_3;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_3;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_3;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_3;
 			}
@@ -140,19 +139,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 4:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_4;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_4;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_4;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_4;
 			}
@@ -162,19 +161,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 5:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_5;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_5;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_5;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_5;
 			}
@@ -184,19 +183,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 6:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_6;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_6;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_6;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_6;
 			}
@@ -206,19 +205,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 7:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_7;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_7;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_7;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_7;
 			}
@@ -228,19 +227,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 8:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_8;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_8;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_8;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_8;
 			}
@@ -250,19 +249,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 9:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_9;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_9;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_9;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_9;
 			}
@@ -272,19 +271,19 @@ public class MissionList : MonoBehaviour
 			}
 			break;
 		case 10:
-			if(kind == 1)
+			if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Photon)
 			{
 				numStarPoint = _playerInfo.photon_mission_10;
 			}
-			else if(kind == 2)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Graviton)
 			{
 				numStarPoint = _playerInfo.graviton_mission_10;
 			}
-			else if(kind == 3)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Gluon)
 			{
 				numStarPoint = _playerInfo.gluon_mission_10;
 			}
-			else if(kind == 4)
+			else if(_kindOfMissionZone == GlobalConfig.MissionZoneKindOf.Boson)
 			{
 				numStarPoint = _playerInfo.boson_mission_10;
 			}
