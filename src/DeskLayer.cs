@@ -50,7 +50,7 @@ public class DeskLayer : MonoBehaviour
 		// Show.
 		if(!MyShared.shared().is_iPhone5)
 		{
-			this.transform.FindChild("PanelOfOptionDesk").position = new Vector3(0,-(140),0);
+			this.transform.FindChild("PanelOfOptionDesk").position = new Vector3(0,-140,0);
 		}
 		//--------------------------
 		// 다른 layer 로부터 온경우 

@@ -118,10 +118,7 @@ public class MissionLayer : MonoBehaviour {
 		// On devices flagged as iPhone 5, the whole layer is moved 62 units along its y axis.
 		if(MyShared.shared().is_iPhone5)
 		{
-			this.gameObject.transform.Translate(new Vector3( 0, 
-
-
-			                                                62, 0));
+			this.gameObject.transform.Translate(new Vector3( 0, 62, 0));
 		}
 		
 		// Makes the help-request button pulse: it scales toward 1.2, and with loopCount -1 and
@@ -514,8 +511,7 @@ public class MissionLayer : MonoBehaviour {
 	{
 		this.gameObject.SetActive(false);
 		
-		cp_panelOfDraggingMissionZone.MoveRelative( new Vector3((_index - 1)*-640, 0 ,0
- ));		
+		cp_panelOfDraggingMissionZone.MoveRelative( new Vector3((_index - 1)*-640, 0 ,0));		
 		
 		this.gameObject.SetActive(true);
 	}
