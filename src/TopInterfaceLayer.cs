@@ -216,7 +216,7 @@ public class TopInterfaceLayer : MonoBehaviour {
 				BBDebug.Log("HAVE OIL : " + _haveOilForCheck);
 				
 				//오일을 소비한후의 충전시간에 대한 값 조정을 해준다.
-				FileDataManager.SetOilChargeTime(System.DateTime.Now.Ticks/10000000 + DF.TIME_OIL_CHARGEABLE);
+				FileDataManager.SetOilChargeTime(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond + DF.TIME_OIL_CHARGEABLE);
 				StartOilChargeProgress();
 				isFull = false;
 				
@@ -305,7 +305,7 @@ public class TopInterfaceLayer : MonoBehaviour {
 		//오일이 가득찬 상태에서 소모를 시키면 충전이 다시 가능해지므로 시간 초기화 해준다. 
 		//즉 오일을 사용해도 토탈 3개면은 가득찬상태이기 때문에 충전해줘야한다.
 		if(_haveOilCounts == (GlobalConfig.COUNT_OF_MAX_OIL - 1)){ //시간 충전
-			FileDataManager.SetOilChargeTime(System.DateTime.Now.Ticks/10000000 + DF.TIME_OIL_CHARGEABLE);
+			FileDataManager.SetOilChargeTime(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond + DF.TIME_OIL_CHARGEABLE);
 			StartOilChargeProgress();
 		}
 		
@@ -339,7 +339,7 @@ public class TopInterfaceLayer : MonoBehaviour {
 		
 		
 		long _oilChargeTime = FileDataManager.GetOilChargeTimeSec(); //오일 충전이 가능한 시간
-		long _currentTime = System.DateTime.Now.Ticks/10000000; 
+		long _currentTime = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond; 
 		
 		if(_oilChargeTime == 0){
 			
@@ -378,13 +378,13 @@ public class TopInterfaceLayer : MonoBehaviour {
 			
 			//절대값에서 충전할 오일 갱신을 한 나머지 값에 즉 충전후 남을 초시간값
 			int _restRemaninTime = _timeDiff % DF.TIME_OIL_CHARGEABLE;
-			FileDataManager.SetOilChargeTime(System.DateTime.Now.Ticks/10000000 + DF.TIME_OIL_CHARGEABLE - _restRemaninTime);
+			FileDataManager.SetOilChargeTime(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond + DF.TIME_OIL_CHARGEABLE - _restRemaninTime);
 			
 			bool _isFull = AddOilReturnFullCheck(_addOilCounts,false);
 			if(_isFull){
 				BBDebug.Log("오일이 꽉차게되었다");
 			}else{//충전이 덜절되어있는 상태이기 때문에 인보크를 다시 돌려준다.
-				_remainTimeForOilCharge = FileDataManager.GetOilChargeTimeSec() - System.DateTime.Now.Ticks/10000000;
+				_remainTimeForOilCharge = FileDataManager.GetOilChargeTimeSec() - System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 				InvokeRepeating("_scheduler_ChargeTime", 0,1);
 			}
 			
