@@ -40,7 +40,7 @@ public class MissionListBigIsland : MonoBehaviour {
 	//------------------------------------
 	private void OnEnable()
 	{
-		EasyTouch.On_Drag +=  new EasyTouch.DragHandler( On_TouchDrag );
+		EasyTouch.On_Drag += On_TouchDrag;
 	}
 	//------------------------------------
 	private void OnDisable()
